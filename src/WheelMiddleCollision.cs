@@ -1,0 +1,55 @@
+using UnityEngine;
+
+//-----------------------------------------------------------------------
+public class WheelMiddleCollision : MonoBehaviour {
+    private PlayerControl playerApp;
+
+    //-----------------------------------------------------------------------
+	void Start () {
+        playerApp = GameObject.Find("Player").GetComponent<PlayerControl>();
+	}
+
+    //-----------------------------------------------------------------------
+    void OnTriggerStay(Collider owner)
+    {
+        // Camera triggers never count as ground. Every other overlapped trigger sets the flag on
+        // each physics step it stays inside.
+        if (!owner.CompareTag("CameraTrigger"))
+        {
+            playerApp.middleWheelTouchingGround = true;
+        }
+
+        // This flag is shared with the front and rear wheels, so whichever wheel last touched or
+        // left a platform decides its value.
+        if (owner.CompareTag("Platform"))
+        {
+            playerApp.middleTouchingPlatform = true;
+        }
+    }
+
+    //-----------------------------------------------------------------------
+    void OnTriggerEnter(Collider owner)
+    {
+        // Whichever wheel entered a platform last sets the connected platform.
+        if (owner.CompareTag("Platform"))
+        {
+            playerApp.connectedPlatform = owner.gameObject;
+        }
+    }
+
+    //-----------------------------------------------------------------------
+    void OnTriggerExit(Collider owner)
+    {
+        // Any exit clears the flag, even with another trigger still overlapped. OnTriggerStay then
+        // sets it again on the next step.
+        if (!owner.CompareTag("CameraTrigger"))
+        {
+            playerApp.middleWheelTouchingGround = false;
+        }
+
+        if (owner.CompareTag("Platform"))
+        {
+            playerApp.middleTouchingPlatform = false;
+        }
+    }
+}
