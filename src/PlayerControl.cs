@@ -39,7 +39,7 @@ public class PlayerControl : MonoBehaviour
 	private bool shotPower = false;
 	public GameObject connectedPlatform;
 	private PlayerControl playerApp;
-	private WheelRotate[] wheelRotateApps;
+	private WheelReverseRotate[] wheelRotateApps;
 	private Renderer playerShieldRenderer;
 	private int i;
 	private CameraFollow cameraFollowApp;
@@ -62,7 +62,7 @@ public class PlayerControl : MonoBehaviour
 		playerShield = GameObject.Find("PlayerShield");
 		topSpeed = 14f;
 		playerApp = GetComponent<PlayerControl>();
-		wheelRotateApps = GetComponentsInChildren<WheelRotate>();
+		wheelRotateApps = GetComponentsInChildren<WheelReverseRotate>();
 		playerShieldRenderer = GameObject.Find("PlayerShield").GetComponent<Renderer>();
 		cameraFollowApp = GameObject.Find("CameraHolder").GetComponent<CameraFollow>();
 		godMode = false;

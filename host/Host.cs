@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using MadLevelManager;
+using UnityEngine;
+
+/// <summary>
+/// Plays the Unity player's part: registers the layers, scenes and prefabs, starts the first scene and turns
+/// typed commands into frames, taps, keys and contacts.
+/// </summary>
+public static class Host
+{
+	// 60 frames a second of game time.
+	const float FrameTime = 1f / 60f;
+
+	/// <summary>
+	/// Starts the game afresh: a clean engine and no tweens, PlayerPrefs kept in dataDirectory, every scene
+	/// and prefab registered, and the first scene loaded.
+	/// </summary>
+	public static void Start(string dataDirectory)
+	{
+		Engine.Reset();
+		DG.Tweening.DOTween.KillAll();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Directory.CreateDirectory(dataDirectory);
+		Engine.DataPath = dataDirectory;
+		Engine.SetLayerName(8, "Terrain");
+		Engine.SetLayerName(9, "Enemy");
+		// The build order: boot scenes, menus, then each planet's menu followed by its nine levels.
+		Engine.RegisterScene("PreSplash", Menus.PreSplash);
+		Engine.RegisterScene("SplashScrene", Menus.SplashScrene);
+		Engine.RegisterScene("CacheScreen", Menus.CacheScreen);
+		Engine.RegisterScene("MenuMain", Menus.MenuMain);
+		Engine.RegisterScene("MenuSettings", Menus.MenuSettings);
+		Engine.RegisterScene("MenuAbout", Menus.MenuAbout);
+		Engine.RegisterScene("MenuHelp", Menus.MenuHelp);
+		Engine.RegisterScene("MenuPlanets", Menus.MenuPlanets);
+		foreach (string planet in Menus.Planets)
+		{
+			string group = planet.ToUpperInvariant();
+			Engine.RegisterScene("Menu" + planet, () => Menus.MenuLevels(group));
+			for (int level = 1; level <= 9; level++)
+			{
+				string levelName = group + "-" + level;
+				Engine.RegisterScene(levelName, () => Levels.Build(levelName));
+			}
+		}
+		Prefabs.RegisterAll();
+		Application.LoadLevel(0);
+		Frame();
+	}
+
+	/// <summary>
+	/// Runs one typed command; false once the game has quit or on "quit".
+	/// </summary>
+	public static bool Run(string command)
+	{
+		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+		switch (words.FirstOrDefault())
+		{
+			case null:
+				break;
+			case "wait" when words.Length == 2 && double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds):
+				long frames = (long)Math.Round(seconds * 60);
+				for (long frame = 0; frame < frames && !Engine.QuitRequested; frame++)
+					Frame();
+				break;
+			case "tap" when words.Length == 2:
+				Tap(words[1]);
+				break;
+			case "key" when words.Length == 2 && Enum.TryParse(words[1], out KeyCode key):
+				Engine.Press(key);
+				Frame();
+				break;
+			case "icon" when words.Length == 2:
+				MadLevelIcon icon = ActiveObjects().Select(gameObject => gameObject.GetComponent<MadLevelIcon>())
+					.FirstOrDefault(candidate => candidate != null && candidate.levelName == words[1]);
+				if (icon == null)
+				{
+					Engine.Print("error: no active icon " + words[1]);
+					break;
+				}
+				icon.Tap();
+				Frame();
+				break;
+			case "touch" or "part" when words.Length == 3:
+				Collider first = FindCollider(words[1]);
+				Collider second = FindCollider(words[2]);
+				if (first == null || second == null)
+				{
+					Engine.Print("error: no active object with an enabled collider named " + (first == null ? words[1] : words[2]));
+					break;
+				}
+				if (words[0] == "touch")
+					Engine.Contact(first, second);
+				else
+					Engine.Separate(first, second);
+				Frame();
+				break;
+			case "show" when words.Length == 1:
+				Engine.Print("scene=" + Application.loadedLevelName + " level=" + MadLevel.currentLevelName
+					+ " group=" + MadLevel.currentGroupName + " time=" + Format(Time.time));
+				break;
+			case "show" when words.Length == 2:
+				Show(words[1]);
+				break;
+			case "quit" when words.Length == 1:
+				return false;
+			default:
+				Engine.Print("error: unknown command: " + command);
+				break;
+		}
+		return !Engine.QuitRequested;
+	}
+
+	static void Frame()
+	{
+		Engine.Step(FrameTime);
+	}
+
+	// A snapshot of the active objects, so that commands may change the scene while it is walked.
+	static List<GameObject> ActiveObjects()
+	{
+		return Engine.Objects.Where(gameObject => gameObject.activeInHierarchy).ToList();
+	}
+
+	// A UI tap: calls the public parameterless method on every behaviour of an active object that has it.
+	static void Tap(string methodName)
+	{
+		int receivers = 0;
+		foreach (GameObject gameObject in ActiveObjects())
+		{
+			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>())
+			{
+				MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				if (method == null || behaviour == null)
+					continue;
+				receivers++;
+				method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+			}
+		}
+		if (receivers == 0)
+			Engine.Print("error: no active behaviour has " + methodName);
+		Frame();
+	}
+
+	// The first enabled collider on or under the first active object of that name that has one.
+	static Collider FindCollider(string name)
+	{
+		return ActiveObjects().Where(gameObject => gameObject.name == name)
+			.SelectMany(gameObject => gameObject.GetComponentsInChildren<Collider>())
+			.FirstOrDefault(collider => collider.enabled);
+	}
+
+	// One line for the object, then one for each component with its public values of simple types.
+	static void Show(string name)
+	{
+		List<GameObject> objects = Engine.Objects.Where(candidate => candidate.name == name).ToList();
+		GameObject gameObject = objects.FirstOrDefault(candidate => candidate.activeInHierarchy) ?? objects.FirstOrDefault();
+		if (gameObject == null)
+		{
+			Engine.Print("error: no object " + name);
+			return;
+		}
+		Engine.Print(name + " active=" + gameObject.activeInHierarchy + " position=" + Format(gameObject.transform.position)
+			+ " localScale=" + Format(gameObject.transform.localScale));
+		foreach (Component component in gameObject.GetComponents<Component>())
+		{
+			string line = "  " + component.GetType().Name;
+			foreach (MemberInfo member in component.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance))
+			{
+				// The name and tag belong to the object, not to each component.
+				if (member.DeclaringType == typeof(UnityEngine.Object) || member.DeclaringType == typeof(Component))
+					continue;
+				if (member is FieldInfo field && IsSimple(field.FieldType))
+					line += " " + field.Name + "=" + Format(field.GetValue(component));
+				else if (member is PropertyInfo property && property.CanRead && property.GetIndexParameters().Length == 0
+					&& IsSimple(property.PropertyType))
+				{
+					try
+					{
+						line += " " + property.Name + "=" + Format(property.GetValue(component));
+					}
+					catch (TargetInvocationException)
+					{
+					}
+				}
+			}
+			Engine.Print(line);
+		}
+	}
+
+	static bool IsSimple(Type type)
+	{
+		return type == typeof(bool) || type == typeof(int) || type == typeof(float) || type == typeof(string) || type.IsEnum
+			|| type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color);
+	}
+
+	static string Format(object value)
+	{
+		switch (value)
+		{
+			case null:
+				return "null";
+			case float number:
+				// Adding zero turns -0 into 0.
+				return (number + 0f).ToString(CultureInfo.InvariantCulture);
+			case Vector2 vector:
+				return "(" + Format(vector.x) + ", " + Format(vector.y) + ")";
+			case Vector3 vector:
+				return "(" + Format(vector.x) + ", " + Format(vector.y) + ", " + Format(vector.z) + ")";
+			case Color color:
+				return "(" + Format(color.r) + ", " + Format(color.g) + ", " + Format(color.b) + ", " + Format(color.a) + ")";
+			default:
+				return value.ToString();
+		}
+	}
+}

@@ -1,0 +1,234 @@
+// Plain stand-in for the Unity engine's Application, Resources, PlayerPrefs, Input, Time and Debug.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		Return,
+		Escape,
+		Space,
+		UpArrow,
+		DownArrow,
+		RightArrow,
+		LeftArrow
+	}
+
+	public static class Application
+	{
+		public static int targetFrameRate { get; set; } = -1;
+		public static int loadedLevel { get { return Engine.levelIndex; } }
+		public static string loadedLevelName { get { return Engine.levelIndex < 0 ? "" : Engine.sceneNames[Engine.levelIndex]; } }
+		public static string persistentDataPath { get { return Engine.DataPath; } }
+
+		/// <summary>Loads the scene of that build index at the end of the frame.</summary>
+		public static void LoadLevel(int index)
+		{
+			if (index < 0 || index >= Engine.sceneNames.Count)
+			{
+				throw new ArgumentException("No scene with build index " + index);
+			}
+			Engine.pendingLevel = index;
+		}
+
+		/// <summary>Loads the named scene at the end of the frame.</summary>
+		public static void LoadLevel(string name)
+		{
+			int index = Engine.sceneNames.IndexOf(name);
+			if (index < 0)
+			{
+				throw new ArgumentException("No scene named " + name);
+			}
+			Engine.pendingLevel = index;
+		}
+
+		public static void Quit()
+		{
+			Engine.Print("[quit]");
+			Engine.QuitRequested = true;
+		}
+
+		public static void OpenURL(string url)
+		{
+			Engine.Print("[url] " + url);
+		}
+	}
+
+	public static class Resources
+	{
+		/// <summary>The prefab the host registered for that path (built once, kept as an asset), else null.</summary>
+		public static Object Load(string path)
+		{
+			return Engine.LoadPrefab(path);
+		}
+
+		/// <summary>A Material or Texture named after a file "path.*" under the output's Resources folder, else null.</summary>
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (systemTypeInstance == typeof(GameObject))
+			{
+				return Engine.LoadPrefab(path);
+			}
+			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+			string fileName = Path.GetFileName(path);
+			if (!Directory.Exists(folder) || Directory.GetFiles(folder, fileName + ".*").Length == 0)
+			{
+				return null;
+			}
+			Object asset = systemTypeInstance == typeof(Material) ? new Material() : systemTypeInstance == typeof(Texture) ? new Texture() : null;
+			if (asset != null)
+			{
+				asset.name = fileName;
+			}
+			return asset;
+		}
+	}
+
+	/// <summary>Saved settings: kept in memory, read lazily from and written by Save to a file in persistentDataPath.</summary>
+	public static class PlayerPrefs
+	{
+		const string FileName = "PlayerPrefs.txt";
+		internal static Dictionary<string, object> values;
+
+		static Dictionary<string, object> Values
+		{
+			get
+			{
+				if (values == null)
+				{
+					values = new Dictionary<string, object>();
+					string file = Path.Combine(Engine.DataPath, FileName);
+					if (File.Exists(file))
+					{
+						foreach (string line in File.ReadAllLines(file))
+						{
+							string[] parts = line.Split('\t');
+							if (parts.Length == 3)
+							{
+								string key = Unescape(parts[1]);
+								string text = Unescape(parts[2]);
+								values[key] = parts[0] == "int" ? int.Parse(text, Engine.Culture) : parts[0] == "float" ? float.Parse(text, Engine.Culture) : text;
+							}
+						}
+					}
+				}
+				return values;
+			}
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			return Values.TryGetValue(key, out object value) && value is int number ? number : defaultValue;
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0f)
+		{
+			return Values.TryGetValue(key, out object value) && value is float number ? number : defaultValue;
+		}
+
+		public static string GetString(string key, string defaultValue = "")
+		{
+			return Values.TryGetValue(key, out object value) && value is string text ? text : defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			Values[key] = value;
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			Values[key] = value;
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Values[key] = value;
+		}
+
+		public static bool HasKey(string key)
+		{
+			return Values.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			Values.Remove(key);
+		}
+
+		public static void DeleteAll()
+		{
+			Values.Clear();
+		}
+
+		/// <summary>Writes every value, one "type TAB key TAB value" line each, creating the folder if needed.</summary>
+		public static void Save()
+		{
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, object> pair in Values)
+			{
+				string type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
+				string text = pair.Value is float number ? number.ToString("R", Engine.Culture) : Convert.ToString(pair.Value, Engine.Culture);
+				lines.Add(type + "\t" + Escape(pair.Key) + "\t" + Escape(text));
+			}
+			Directory.CreateDirectory(Engine.DataPath);
+			File.WriteAllLines(Path.Combine(Engine.DataPath, FileName), lines);
+		}
+
+		static string Escape(string text)
+		{
+			return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+		}
+
+		static string Unescape(string text)
+		{
+			System.Text.StringBuilder result = new System.Text.StringBuilder();
+			for (int index = 0; index < text.Length; index++)
+			{
+				char letter = text[index];
+				if (letter == '\\' && index + 1 < text.Length)
+				{
+					char code = text[++index];
+					letter = code == 't' ? '\t' : code == 'n' ? '\n' : code == 'r' ? '\r' : code;
+				}
+				result.Append(letter);
+			}
+			return result.ToString();
+		}
+	}
+
+	public static class Input
+	{
+		internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+
+		/// <summary>True during the frame after the key was pressed.</summary>
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return down.Contains(key);
+		}
+	}
+
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static float fixedDeltaTime { get { return 0.02f; } }
+		/// <summary>Scaled seconds since the engine was reset.</summary>
+		public static float time { get; internal set; }
+		public static float unscaledTime { get; internal set; }
+		public static float timeScale { get; set; } = 1f;
+		public static float maximumDeltaTime { get; set; } = 1f / 3f;
+		public static int frameCount { get; internal set; }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Engine.Print(message == null ? "Null" : message.ToString());
+		}
+	}
+}
