@@ -58,7 +58,7 @@ public static class Host
 	/// </summary>
 	public static bool Run(string command)
 	{
-		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+		string[] words = command.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		switch (words.FirstOrDefault())
 		{
 			case null:
@@ -165,7 +165,7 @@ public static class Host
 			Engine.Print("error: no object " + name);
 			return;
 		}
-		Engine.Print(name + " active=" + gameObject.activeInHierarchy + " position=" + Format(gameObject.transform.position)
+		Engine.Print(name + " active=" + gameObject.activeSelf + " activeInHierarchy=" + gameObject.activeInHierarchy + " position=" + Format(gameObject.transform.position)
 			+ " localScale=" + Format(gameObject.transform.localScale));
 		foreach (Component component in gameObject.GetComponents<Component>())
 		{

@@ -323,7 +323,7 @@ namespace UnityEngine
 			if ((target - current > 0f) == (result > target))
 			{
 				result = target;
-				currentVelocity = deltaTime > 0f ? (result - target) / deltaTime : 0f;
+				currentVelocity = 0f;
 			}
 			return result;
 		}

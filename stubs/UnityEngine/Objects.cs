@@ -7,8 +7,8 @@ namespace UnityEngine
 	/// <summary>Base of every engine object; a destroyed object compares equal to null.</summary>
 	public class Object
 	{
-		[NonSerialized] internal bool destroyed;
-		[NonSerialized] internal string objectName = "";
+		internal bool destroyed;
+		internal string objectName = "";
 
 		public string name
 		{
@@ -288,10 +288,10 @@ namespace UnityEngine
 	/// <summary>Base of everything attached to a GameObject.</summary>
 	public class Component : Object
 	{
-		[NonSerialized] internal GameObject owner;
-		[NonSerialized] internal bool awoken;
-		[NonSerialized] internal bool started;
-		[NonSerialized] internal bool enableSent;
+		internal GameObject owner;
+		internal bool awoken;
+		internal bool started;
+		internal bool enableSent;
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
