@@ -139,7 +139,15 @@ public static class Host
 				if (method == null || behaviour == null)
 					continue;
 				receivers++;
-				method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+				try
+				{
+					method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+				}
+				catch (Exception exception)
+				{
+					// As in the engine's messages, a script's exception is logged and the game goes on.
+					Engine.Print("[exception] " + behaviour.GetType().Name + "." + methodName + ": " + exception.GetType().Name + ": " + exception.Message);
+				}
 			}
 		}
 		if (receivers == 0)

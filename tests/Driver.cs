@@ -32,7 +32,10 @@ public sealed class Driver : IDisposable
 		int start = output.GetStringBuilder().Length;
 		foreach (string command in commands)
 			Host.Run(command);
-		return output.ToString().Substring(start);
+		string printed = output.ToString().Substring(start);
+		// A script's exception is logged by the engine and the game goes on; a test fails on it.
+		Assert.DoesNotContain("[exception]", printed);
+		return printed;
 	}
 
 	// Everything printed since the start.

@@ -262,13 +262,17 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				touch.trigger = touch.first.isTrigger || touch.second.isTrigger;
 				if (!touch.first.Live || !touch.second.Live)
 				{
-					contacts.Remove(touch);
+					// A trigger overlap waits for both sides to be live again; a collision with a dead side is lost.
+					if (!touch.trigger)
+					{
+						contacts.Remove(touch);
+					}
 					continue;
 				}
 				touch.entered = true;
-				touch.trigger = touch.first.isTrigger || touch.second.isTrigger;
 				string message = touch.trigger ? "OnTriggerEnter" : "OnCollisionEnter";
 				Deliver(touch.first, touch.second, message);
 				Deliver(touch.second, touch.first, message);
@@ -285,7 +289,8 @@ namespace UnityEngine
 				}
 				if (!touch.first.Live || !touch.second.Live)
 				{
-					contacts.Remove(touch);
+					// The overlap stands; Enter is sent again once both sides are live.
+					touch.entered = false;
 					continue;
 				}
 				Deliver(touch.first, touch.second, "OnTriggerStay");
@@ -549,7 +554,15 @@ namespace UnityEngine
 				return false;
 			}
 			object[] arguments = method.GetParameters().Length == 0 ? null : new[] { argument };
-			method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+			try
+			{
+				method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+			}
+			catch (Exception exception)
+			{
+				// Like Unity, an exception in a script is logged and the frame goes on.
+				Print("[exception] " + type.Name + "." + name + ": " + exception.GetType().Name + ": " + exception.Message);
+			}
 			return true;
 		}
 

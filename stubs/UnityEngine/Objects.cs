@@ -195,12 +195,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : null;
-		}
-
 		/// <summary>This object's components and its children's, depth first; inactive objects only when asked.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
@@ -322,7 +316,8 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>() where T : Component
 		{
-			return owner.GetComponentInChildren<T>();
+			T[] found = owner.GetComponentsInChildren<T>();
+			return found.Length > 0 ? found[0] : null;
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
