@@ -272,6 +272,12 @@ namespace UnityEngine
 					}
 					continue;
 				}
+				if (touch.first.attachedRigidbody == null && touch.second.attachedRigidbody == null)
+				{
+					// As in Unity, two colliders without a rigidbody send no contact messages.
+					contacts.Remove(touch);
+					continue;
+				}
 				touch.entered = true;
 				string message = touch.trigger ? "OnTriggerEnter" : "OnCollisionEnter";
 				Deliver(touch.first, touch.second, message);
