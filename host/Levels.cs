@@ -219,7 +219,7 @@ static class Levels
 	}
 
 	// Moving and falling blocks, the moving platform, teleporter rings, bubbles, sky, sun, sorting and
-	// editor-tool objects, and a camera zone.
+	// editor-tool objects, the debris catcher, and a camera zone with its end.
 	static void Props()
 	{
 		GameObject blockFall = Place("BlockFall", null, new Vector3(290, -0.5f, 0), typeof(BlockFall), typeof(Rigidbody), typeof(MeshRenderer));
@@ -256,8 +256,14 @@ static class Levels
 		Place("SunParticles", null, new Vector3(200, 60, 300), typeof(SunParticles), typeof(ParticleSystem));
 		Place("ShadowSpriteSort", null, new Vector3(0, 0.05f, 0), typeof(ShadowSpriteSort), typeof(MeshRenderer));
 		Box(Place("DrawCollider", null, new Vector3(360, 1, 0), typeof(DrawCollider)), new Vector3(2, 2, 2), false);
-		GameObject cube = Place("ReCalcCubeTexture", null, new Vector3(370, 0.5f, 0), typeof(ReCalcCubeTexture), typeof(MeshFilter), typeof(MeshRenderer));
+		// A stock cube (mesh with its 24 uvs, textured material) that the tool re-tiles to its scale.
+		GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		cube.name = "ReCalcCubeTexture";
+		cube.AddComponent<ReCalcCubeTexture>();
+		cube.transform.position = new Vector3(370, 0.5f, 0);
 		cube.transform.localScale = new Vector3(4, 1, 2);
+		// Below the ground: explosion debris that falls onto it is cleared away.
+		Box(Place("DisableColliding", null, new Vector3(200, -20, 0), typeof(DisableColliding)), new Vector3(1400, 4, 40), false);
 
 		CameraTrigger zone = Tagged(Place("CameraTrigger", null, new Vector3(150, 5, 0), typeof(CameraTrigger)), "CameraTrigger").GetComponent<CameraTrigger>();
 		Box(zone.gameObject, new Vector3(4, 20, 10), true);
@@ -265,6 +271,10 @@ static class Levels
 		zone.xOffset = 6;
 		zone.yOffset = 3;
 		zone.xRotation = 15;
+		// The zone's end: the camera follows the player again.
+		CameraTrigger back = Tagged(Place("CameraTriggerFollow", null, new Vector3(170, 5, 0), typeof(CameraTrigger)), "CameraTrigger").GetComponent<CameraTrigger>();
+		Box(back.gameObject, new Vector3(4, 20, 10), true);
+		back.followPlayer = true;
 	}
 
 	// A new object at a world position.

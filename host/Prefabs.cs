@@ -59,7 +59,7 @@ static class Prefabs
 		Build.Node("StartPosition", root);
 		Build.Node("Light", root, typeof(Light));
 		GameObject cameraHolder = Build.Node("CameraHolder", root, typeof(CameraFollow), typeof(CameraControl));
-		Build.Node("MainCamera", Build.Node("CameraTilt", cameraHolder), typeof(Camera));
+		Build.Node("MainCamera", Build.Node("CameraTilt", cameraHolder), typeof(Camera), typeof(CameraTransparencySort));
 		GameObject sounds = Build.Node("Sounds", root, typeof(SoundControl));
 		Audio(sounds, 26);
 		// The beam loop (18) starts at the volume its fade sets it back to.

@@ -33,8 +33,10 @@ public sealed class Driver : IDisposable
 		foreach (string command in commands)
 			Host.Run(command);
 		string printed = output.ToString().Substring(start);
-		// A script's exception is logged by the engine and the game goes on; a test fails on it.
+		// A script's exception is logged by the engine and the game goes on; a test fails on it, and on a
+		// command that found no receiver.
 		Assert.DoesNotContain("[exception]", printed);
+		Assert.DoesNotContain("error: ", printed);
 		return printed;
 	}
 

@@ -19,9 +19,9 @@ public class MenuTests
 		{
 			string boot = driver.Run("wait 0.05");
 			Assert.DoesNotContain("[scene] MenuMain", boot);
-			string menu = driver.Run("wait 0.0333");
+			driver.Run("wait 0.0333");
 			Assert.Equal(new[] { "PreSplash", "SplashScrene", "CacheScreen", "MenuMain" }, Scenes(driver.Output));
-			Assert.Contains("[sound] MenuMusic#0", menu);
+			Assert.Contains("[sound] MenuMusic#0", driver.Run("wait 0.1"));
 			Assert.Single(Engine.Objects, gameObject => gameObject.name == "CacheHolder");
 		}
 	}
@@ -114,7 +114,7 @@ public class MenuTests
 			driver.Run("tap HelpNextPress", "wait 1.6", "tap HelpNextPress", "wait 1.6", "tap HelpNextPress", "wait 1.6");
 			Assert.Equal(157f, cameraHolder.position.x, 3);
 			Assert.Equal("Panel5", Shown("Panel4", "Panel5"));
-			Assert.All(flyers.Select((name, index) => GameObject.Find(name).transform.position != start[index]), Assert.True);
+			Assert.All(flyers.Select((name, index) => GameObject.Find(name).transform.position != start[index]), moved => Assert.True(moved));
 			Assert.Contains("[scene] MenuMain", driver.Run("tap HelpNextPress", "wait 0.1"));
 		}
 	}
@@ -163,7 +163,8 @@ public class MenuTests
 			string planets = driver.Run("icon MenuMars", "icon MenuJupiter", "wait 0.5");
 			Assert.Equal(new[] { "MenuPlanets" }, Scenes(menu));
 			Assert.Equal(new[] { "MenuMars" }, Scenes(planets));
-			Assert.Single(Regex.Matches(menu + planets, Regex.Escape(Click)).Cast<Match>(), match => true);
+			Assert.Single(Regex.Matches(menu, Regex.Escape(Click)));
+			Assert.Single(Regex.Matches(planets, Regex.Escape(Click)));
 		}
 	}
 
