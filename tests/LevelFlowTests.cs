@@ -32,6 +32,24 @@ public class LevelFlowTests
 		return new MadLevelQuery().ForGroup(group).OfLevelType(type).SelectProperty("medal1").CountEnabled();
 	}
 
+	// The host's start: after the boot scenes, every registered scene, the menus and all 72 levels, loads in turn and runs.
+	[Fact]
+	public void EveryRegisteredSceneLoads()
+	{
+		using (Driver driver = new Driver())
+		{
+			driver.Run("wait 1");
+			for (int scene = 3; scene < 88; scene++)
+			{
+				Application.LoadLevel(scene);
+				driver.Run("wait 0.0167");
+				Assert.Equal(scene, Application.loadedLevel);
+				driver.Run("wait 0.05");
+			}
+			Assert.Equal("PLUTO-9", Application.loadedLevelName);
+		}
+	}
+
 	// Job 9: the drop ship landing shows the name, logs "Started", lights the day and hands over control with the level's fuel.
 	[Fact]
 	public void LevelStartLandsTheVehicleWithTheLevelsFuel()
