@@ -7,13 +7,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		Return,
-		Escape,
-		Space,
-		UpArrow,
-		DownArrow,
-		RightArrow,
-		LeftArrow
+		Escape
 	}
 
 	public static class Application
@@ -21,7 +15,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static int loadedLevel { get { return Engine.levelIndex; } }
 		public static string loadedLevelName { get { return Engine.levelIndex < 0 ? "" : Engine.sceneNames[Engine.levelIndex]; } }
-		public static string persistentDataPath { get { return Engine.DataPath; } }
 
 		/// <summary>Loads the scene of that build index at the end of the frame.</summary>
 		public static void LoadLevel(int index)
@@ -86,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Saved settings: kept in memory, read lazily from and written by Save to a file in persistentDataPath.</summary>
+	/// <summary>Saved settings: kept in memory, read lazily from and written by Save to a file in Engine.DataPath.</summary>
 	public static class PlayerPrefs
 	{
 		const string FileName = "PlayerPrefs.txt";
@@ -109,7 +102,7 @@ namespace UnityEngine
 							{
 								string key = Unescape(parts[1]);
 								string text = Unescape(parts[2]);
-								values[key] = parts[0] == "int" ? int.Parse(text, Engine.Culture) : parts[0] == "float" ? float.Parse(text, Engine.Culture) : text;
+								values[key] = parts[0] == "int" ? int.Parse(text, Engine.Culture) : text;
 							}
 						}
 					}
@@ -123,11 +116,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out object value) && value is int number ? number : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out object value) && value is float number ? number : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return Values.TryGetValue(key, out object value) && value is string text ? text : defaultValue;
@@ -138,29 +126,14 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = value;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Values[key] = value;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		public static void DeleteKey(string key)
 		{
 			Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
 		}
 
 		/// <summary>Writes every value, one "type TAB key TAB value" line each, creating the folder if needed.</summary>
@@ -169,9 +142,8 @@ namespace UnityEngine
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				string type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
-				string text = pair.Value is float number ? number.ToString("R", Engine.Culture) : Convert.ToString(pair.Value, Engine.Culture);
-				lines.Add(type + "\t" + Escape(pair.Key) + "\t" + Escape(text));
+				string type = pair.Value is int ? "int" : "string";
+				lines.Add(type + "\t" + Escape(pair.Key) + "\t" + Escape(Convert.ToString(pair.Value, Engine.Culture)));
 			}
 			Directory.CreateDirectory(Engine.DataPath);
 			File.WriteAllLines(Path.Combine(Engine.DataPath, FileName), lines);
@@ -218,10 +190,8 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		/// <summary>Scaled seconds since the engine was reset.</summary>
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float maximumDeltaTime { get; set; } = 1f / 3f;
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Debug

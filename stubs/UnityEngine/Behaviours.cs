@@ -55,9 +55,6 @@ namespace UnityEngine
 	{
 		public RequireComponent(Type requiredComponent)
 		{
-			RequiredType = requiredComponent;
 		}
-
-		internal Type RequiredType { get; }
 	}
 }

@@ -49,7 +49,7 @@ namespace UnityEngine
 
 		/// <summary>Where every printed line goes; Console.Out by default.</summary>
 		public static TextWriter Output { get; set; } = Console.Out;
-		/// <summary>Application.persistentDataPath (PlayerPrefs live there).</summary>
+		/// <summary>Where PlayerPrefs live.</summary>
 		public static string DataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "moonbuggy");
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested { get; internal set; }
@@ -104,8 +104,6 @@ namespace UnityEngine
 			Time.deltaTime = 0f;
 			Time.unscaledDeltaTime = 0f;
 			Time.time = 0f;
-			Time.unscaledTime = 0f;
-			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Time.maximumDeltaTime = 1f / 3f;
 			accumulator = 0f;
@@ -177,10 +175,8 @@ namespace UnityEngine
 			objects.RemoveAll(gameObject => gameObject.destroyed);
 			float scaled = Math.Min(seconds, Time.maximumDeltaTime) * Time.timeScale;
 			Time.unscaledDeltaTime = seconds;
-			Time.unscaledTime += seconds;
 			Time.deltaTime = scaled;
 			Time.time += scaled;
-			Time.frameCount++;
 			Input.down.Clear();
 			Input.down.UnionWith(Input.pressed);
 			Input.pressed.Clear();

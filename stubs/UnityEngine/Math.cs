@@ -114,14 +114,12 @@ namespace UnityEngine
 		public float x;
 		public float y;
 		public float z;
-		public float w;
 
 		public Vector4(float x, float y, float z)
 		{
 			this.x = x;
 			this.y = y;
 			this.z = z;
-			w = 0f;
 		}
 
 		public static implicit operator Vector3(Vector4 vector)
@@ -332,17 +330,11 @@ namespace UnityEngine
 	/// <summary>Seeded random numbers; setting seed restarts the sequence.</summary>
 	public static class Random
 	{
-		static int currentSeed = Environment.TickCount;
-		static System.Random generator = new System.Random(currentSeed);
+		static System.Random generator = new System.Random(Environment.TickCount);
 
 		public static int seed
 		{
-			get { return currentSeed; }
-			set
-			{
-				currentSeed = value;
-				generator = new System.Random(value);
-			}
+			set { generator = new System.Random(value); }
 		}
 
 		/// <summary>A float from min to max, both included.</summary>

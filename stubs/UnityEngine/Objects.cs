@@ -69,11 +69,6 @@ namespace UnityEngine
 			return Engine.Clone(original);
 		}
 
-		public static void Destroy(Object obj)
-		{
-			DestroyImmediate(obj);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			Engine.DestroyNow(obj, true);
@@ -401,11 +396,6 @@ namespace UnityEngine
 			{
 				newParent.children.Add(this);
 			}
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>A direct child of that name, active or not ("a/b" walks down); else null.</summary>

@@ -242,8 +242,6 @@ namespace UnityEngine
 	{
 		int mask;
 
-		public int value { get { return mask; } set { mask = value; } }
-
 		public static implicit operator int(LayerMask mask)
 		{
 			return mask.mask;
@@ -258,11 +256,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName)
 		{
 			return Array.IndexOf(Engine.layerNames, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return Engine.layerNames[layer] ?? "";
 		}
 	}
 }

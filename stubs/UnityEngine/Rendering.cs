@@ -18,7 +18,6 @@ namespace UnityEngine
 	public enum TransparencySortMode
 	{
 		Default,
-		Perspective,
 		Orthographic
 	}
 
@@ -29,36 +28,12 @@ namespace UnityEngine
 		Material shared;
 		int order;
 		[NonSerialized] internal bool wasVisible;
-		[NonSerialized] bool ownsMaterial;
 
 		public bool enabled { get { return rendererEnabled; } set { rendererEnabled = value; } }
 		public bool isVisible { get { return rendererEnabled && !destroyed && owner.activeInHierarchy; } }
 		public int sortingOrder { get { return order; } set { order = value; } }
 
-		public Material sharedMaterial
-		{
-			get { return shared; }
-			set
-			{
-				shared = value;
-				ownsMaterial = false;
-			}
-		}
-
-		/// <summary>This renderer's own material, copied from the shared one on first use.</summary>
-		public Material material
-		{
-			get
-			{
-				if (!ownsMaterial)
-				{
-					shared = shared == null ? new Material() : new Material(shared);
-					ownsMaterial = true;
-				}
-				return shared;
-			}
-			set { sharedMaterial = value; }
-		}
+		public Material sharedMaterial { get { return shared; } set { shared = value; } }
 	}
 
 	public class MeshRenderer : Renderer
@@ -95,13 +70,6 @@ namespace UnityEngine
 
 		internal Material()
 		{
-		}
-
-		internal Material(Material source)
-		{
-			objectName = source.objectName + " (Instance)";
-			tint = source.tint;
-			textures = new Dictionary<string, Texture>(source.textures);
 		}
 
 		public Color color { get { return tint; } set { tint = value; } }
@@ -192,11 +160,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		internal static int level;
-
 		public static void SetQualityLevel(int index)
 		{
-			level = index;
 		}
 	}
 
