@@ -135,8 +135,10 @@ public static class Host
 		{
 			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>())
 			{
+				if (behaviour == null)
+					continue;
 				MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-				if (method == null || behaviour == null)
+				if (method == null)
 					continue;
 				receivers++;
 				try
