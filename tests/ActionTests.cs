@@ -7,17 +7,17 @@ using Xunit;
 
 /// <summary>
 /// The player's actions in a level (jobs 10-15, 21, 22) and the rules they rest on, driven through the host in
-/// MARS-4 (teleport intro) with the host's commands.
+/// MARS-4 (teleport intro; the camera test in MARS-1, drop-ship intro) with the host's commands.
 /// </summary>
 public class ActionTests
 {
 	static readonly int[] ExplosionSounds = { 6, 7, 8, 9, 22, 23, 24 };
 
-	// Into MARS-4 until the player has control, then past the first shot cooldown (0.5 s).
-	static Driver Play()
+	// Into the level (MARS-4 by default) until the player has control, then past the first shot cooldown (0.5 s).
+	static Driver Play(string level = "MARS-4")
 	{
 		Driver driver = new Driver();
-		driver.EnterLevel("MenuMars", "MARS-4");
+		driver.EnterLevel("MenuMars", level);
 		driver.Run("wait 0.6");
 		return driver;
 	}
@@ -171,7 +171,7 @@ public class ActionTests
 	[Fact]
 	public void CameraFollowsAndSwitchesInTriggerZones()
 	{
-		using (Driver driver = Play())
+		using (Driver driver = Play("MARS-1"))
 		{
 			Transform camera = GameObject.Find("CameraHolder").transform;
 			Transform player = GameObject.Find("Player").transform;

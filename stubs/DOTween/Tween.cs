@@ -76,9 +76,15 @@ namespace DG.Tweening
 
 		/// <summary>
 		/// One frame of a tween of its own: the delay first, then the timeline in the playing direction.
+		/// A completed tween stays where it ended, no longer setting its value, until it is restarted,
+		/// rewound or played backwards.
 		/// </summary>
 		internal void Advance(float deltaTime)
 		{
+			if (isComplete && !isBackwards)
+			{
+				return;
+			}
 			if (delayElapsed < delay)
 			{
 				delayElapsed += deltaTime;
