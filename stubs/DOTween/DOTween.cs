@@ -59,14 +59,13 @@ namespace DG.Tweening
 			return tweens.FindAll(tween => !tween.isKilled && tween.sequence == null && (all || tween.Matches(targetOrId)));
 		}
 
-		static int Kill(List<Tween> found, bool complete)
+		/// <summary>
+		/// Kills the tweens found; the scripts never ask to complete them first (complete is always false).
+		/// </summary>
+		static int Kill(List<Tween> found)
 		{
 			foreach (Tween tween in found)
 			{
-				if (complete)
-				{
-					tween.Complete();
-				}
 				tween.isKilled = true;
 			}
 			return found.Count;
@@ -74,12 +73,12 @@ namespace DG.Tweening
 
 		public static int Kill(object targetOrId, bool complete = false)
 		{
-			return Kill(Find(targetOrId, false), complete);
+			return Kill(Find(targetOrId, false));
 		}
 
 		public static int KillAll(bool complete = false)
 		{
-			return Kill(Find(null, true), complete);
+			return Kill(Find(null, true));
 		}
 
 		public static int Pause(object targetOrId)

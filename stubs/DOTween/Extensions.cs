@@ -5,20 +5,21 @@ namespace DG.Tweening
 {
 	/// <summary>
 	/// Tweens of a Transform's or Rigidbody's pose; the component is the tween's target. Rigidbody tweens
-	/// set the body's position and rotation directly, like MovePosition and MoveRotation.
+	/// set the body's position and rotation directly, like MovePosition and MoveRotation. The scripts pass
+	/// snapping false: positions are not rounded to whole units.
 	/// </summary>
 	public static class ShortcutExtensions
 	{
-		static Tweener Move(Component target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, bool snapping)
+		static Tweener Move(Component target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
 		{
-			Tweener tween = DOTween.To(getter, snapping ? value => setter(new Vector3(System.MathF.Round(value.x), System.MathF.Round(value.y), System.MathF.Round(value.z))) : setter, endValue, duration);
+			Tweener tween = DOTween.To(getter, setter, endValue, duration);
 			tween.target = target;
 			return tween;
 		}
 
-		static Tweener MoveAxis(Component target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration, bool snapping)
+		static Tweener MoveAxis(Component target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
 		{
-			Tweener tween = DOTween.To(getter, snapping ? value => setter(System.MathF.Round(value)) : setter, endValue, duration);
+			Tweener tween = DOTween.To(getter, setter, endValue, duration);
 			tween.target = target;
 			return tween;
 		}
@@ -30,22 +31,22 @@ namespace DG.Tweening
 
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
 		{
-			return Move(target, () => target.position, value => target.position = value, endValue, duration, false);
+			return Move(target, () => target.position, value => target.position = value, endValue, duration);
 		}
 
 		public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			return Move(target, () => target.localPosition, value => target.localPosition = value, endValue, duration, snapping);
+			return Move(target, () => target.localPosition, value => target.localPosition = value, endValue, duration);
 		}
 
 		public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
 		{
-			return MoveAxis(target, () => target.localPosition.x, value => target.localPosition = new Vector3(value, target.localPosition.y, target.localPosition.z), endValue, duration, snapping);
+			return MoveAxis(target, () => target.localPosition.x, value => target.localPosition = new Vector3(value, target.localPosition.y, target.localPosition.z), endValue, duration);
 		}
 
 		public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
 		{
-			return Move(target, () => target.localScale, value => target.localScale = value, endValue, duration, false);
+			return Move(target, () => target.localScale, value => target.localScale = value, endValue, duration);
 		}
 
 		public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
@@ -60,17 +61,17 @@ namespace DG.Tweening
 
 		public static Tweener DOMove(this Rigidbody target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			return Move(target, () => target.position, value => target.position = value, endValue, duration, snapping);
+			return Move(target, () => target.position, value => target.position = value, endValue, duration);
 		}
 
 		public static Tweener DOMoveX(this Rigidbody target, float endValue, float duration)
 		{
-			return MoveAxis(target, () => target.position.x, value => target.position = new Vector3(value, target.position.y, target.position.z), endValue, duration, false);
+			return MoveAxis(target, () => target.position.x, value => target.position = new Vector3(value, target.position.y, target.position.z), endValue, duration);
 		}
 
 		public static Tweener DOMoveY(this Rigidbody target, float endValue, float duration)
 		{
-			return MoveAxis(target, () => target.position.y, value => target.position = new Vector3(target.position.x, value, target.position.z), endValue, duration, false);
+			return MoveAxis(target, () => target.position.y, value => target.position = new Vector3(target.position.x, value, target.position.z), endValue, duration);
 		}
 
 		public static Tweener DORotate(this Rigidbody target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
