@@ -108,6 +108,7 @@ public static class Host
 				Show(words[1]);
 				break;
 			case "quit" when words.Length == 1:
+				Engine.Quit();
 				return false;
 			default:
 				Engine.Print("error: unknown command: " + command);

@@ -17,5 +17,10 @@ static class Program
 		while ((line = Console.ReadLine()) != null && Host.Run(line))
 		{
 		}
+		// The end of input quits as the "quit" command does.
+		if (line == null)
+		{
+			UnityEngine.Engine.Quit();
+		}
 	}
 }

@@ -43,7 +43,7 @@ public class MenuTests
 		}
 	}
 
-	// Settings: the toggles swap their icons, Best moves the check, Exit saves; the next start keeps them and Escape returns.
+	// Settings: the toggles swap their icons, Best moves the check; left with Escape, quitting keeps them for the next start; Exit returns.
 	[Fact]
 	public void SettingsAreToggledAndKept()
 	{
@@ -51,12 +51,12 @@ public class MenuTests
 		{
 			driver.Run("wait 1", "tap SettingsButtonPressed", "wait 0.5", "tap SoundButtonPressed", "tap MusicButtonPressed", "tap BestButtonPressed");
 			Assert.Equal("SoundOffIcon MusicOffIcon BestCheck", SettingsShown());
-			Assert.Contains("[scene] MenuMain", driver.Run("tap ExitButtonPressed", "wait 0.2"));
+			Assert.Contains("[scene] MenuMain", driver.Run("key Escape", "wait 0.2", "quit"));
 			driver.Start();
 			driver.Run("wait 1", "tap SettingsButtonPressed", "wait 0.5");
 			Assert.Equal(new[] { 0, 0, 2 }, new[] { GameSettings.instance.soundSetting, GameSettings.instance.musicSetting, GameSettings.instance.qualitySetting });
 			Assert.Equal("SoundOffIcon MusicOffIcon BestCheck", SettingsShown());
-			Assert.Contains("[scene] MenuMain", driver.Run("key Escape", "wait 0.2"));
+			Assert.Contains("[scene] MenuMain", driver.Run("tap ExitButtonPressed", "wait 0.2"));
 		}
 	}
 

@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Engine.Print("[quit]");
-			Engine.QuitRequested = true;
+			Engine.Quit();
 		}
 
 		public static void OpenURL(string url)
@@ -79,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Saved settings: kept in memory, read lazily from and written by Save to a file in Engine.DataPath.</summary>
+	/// <summary>Saved settings: kept in memory, read lazily from and written by Save (and when the game quits) to a file in Engine.DataPath.</summary>
 	public static class PlayerPrefs
 	{
 		const string FileName = "PlayerPrefs.txt";

@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static TextWriter Output { get; set; } = Console.Out;
 		/// <summary>Where PlayerPrefs live.</summary>
 		public static string DataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "moonbuggy");
-		/// <summary>Set by Application.Quit.</summary>
+		/// <summary>Set by Quit.</summary>
 		public static bool QuitRequested { get; internal set; }
 
 		/// <summary>Every live scene and kept object (not prefabs), active or not, in creation order.</summary>
@@ -114,6 +114,13 @@ namespace UnityEngine
 			pendingLevel = -1;
 			prefabDepth = 0;
 			holdDepth = 0;
+		}
+
+		/// <summary>Ends the game as the Unity player quits: sets QuitRequested and writes PlayerPrefs. Application.Quit and the host's end of run call it.</summary>
+		public static void Quit()
+		{
+			QuitRequested = true;
+			PlayerPrefs.Save();
 		}
 
 		public static void SetLayerName(int layer, string name)
