@@ -100,8 +100,8 @@ namespace UnityEngine
 							string[] parts = line.Split('\t');
 							if (parts.Length == 3)
 							{
-								string key = Unescape(parts[1]);
-								string text = Unescape(parts[2]);
+								string key = parts[1];
+								string text = parts[2];
 								values[key] = parts[0] == "int" ? int.Parse(text, Engine.Culture) : text;
 							}
 						}
@@ -143,31 +143,10 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
 				string type = pair.Value is int ? "int" : "string";
-				lines.Add(type + "\t" + Escape(pair.Key) + "\t" + Escape(Convert.ToString(pair.Value, Engine.Culture)));
+				lines.Add(type + "\t" + pair.Key + "\t" + Convert.ToString(pair.Value, Engine.Culture));
 			}
 			Directory.CreateDirectory(Engine.DataPath);
 			File.WriteAllLines(Path.Combine(Engine.DataPath, FileName), lines);
-		}
-
-		static string Escape(string text)
-		{
-			return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-		}
-
-		static string Unescape(string text)
-		{
-			System.Text.StringBuilder result = new System.Text.StringBuilder();
-			for (int index = 0; index < text.Length; index++)
-			{
-				char letter = text[index];
-				if (letter == '\\' && index + 1 < text.Length)
-				{
-					char code = text[++index];
-					letter = code == 't' ? '\t' : code == 'n' ? '\n' : code == 'r' ? '\r' : code;
-				}
-				result.Append(letter);
-			}
-			return result.ToString();
 		}
 	}
 
