@@ -15,6 +15,9 @@ public static class Host
 {
 	// 60 frames a second of game time.
 	const float FrameTime = 1f / 60f;
+	// The layers of the vehicle rig and of the player's shots.
+	public const int PlayerLayer = 10;
+	public const int PlayerShotLayer = 11;
 
 	/// <summary>
 	/// Starts the game afresh: a clean engine and no tweens, PlayerPrefs kept in dataDirectory, every scene
@@ -29,6 +32,12 @@ public static class Host
 		Engine.DataPath = dataDirectory;
 		Engine.SetLayerName(8, "Terrain");
 		Engine.SetLayerName(9, "Enemy");
+		Engine.SetLayerName(PlayerLayer, "Player");
+		Engine.SetLayerName(PlayerShotLayer, "PlayerShot");
+		// The project's collision settings: the vehicle's colliders and the player's shots meet neither each other nor themselves.
+		Engine.IgnoreLayerCollision(PlayerLayer, PlayerLayer);
+		Engine.IgnoreLayerCollision(PlayerLayer, PlayerShotLayer);
+		Engine.IgnoreLayerCollision(PlayerShotLayer, PlayerShotLayer);
 		// The build order: boot scenes, menus, then each planet's menu followed by its nine levels.
 		Engine.RegisterScene("PreSplash", Menus.PreSplash);
 		Engine.RegisterScene("SplashScrene", Menus.SplashScrene);

@@ -26,7 +26,7 @@ static class Levels
 			Place("StarDome", null, new Vector3(200, 0, 400), typeof(MeshRenderer));
 
 		GameObject ground = Place("Ground", null, new Vector3(200, -5, 0), typeof(MeshRenderer));
-		Collider groundCollider = Box(ground, new Vector3(1400, 10, 40), false);
+		Box(ground, new Vector3(1400, 10, 40), false);
 		Ground(ground, "Terrain");
 
 		// The three intros: the start position is 18.48 right of a drop ship and 14.15 right, 2.44 above
@@ -48,18 +48,17 @@ static class Levels
 			Box(Tagged(Place("DropshipTrigger", null, new Vector3(ExitX - 20, 2, 0)), "DropshipTrigger"), new Vector3(2, 10, 10), true);
 		}
 
-		Collider[] sensors = Vehicle();
+		Vehicle();
 		SpawnZone();
 		Hazards();
 		Props();
-		foreach (Collider sensor in sensors)
-			Engine.Contact(sensor, groundCollider);
 	}
 
 	// The vehicle rig: a root holding "Player" (body, gun offsets, visual wheels, ground sensors and
-	// physical wheels) and the extra body collider, plus the shield, shadow and teleport beam. Returns the
-	// front, middle, rear and jump sensors.
-	static Collider[] Vehicle()
+	// physical wheels) and the extra body collider, plus the shield, shadow and teleport beam. The wheels
+	// are under the Player's rigidbody, so they hold it up; the rig and the shield are on the Player layer,
+	// whose colliders meet neither each other nor the player's shots.
+	static void Vehicle()
 	{
 		GameObject vehicle = Place("Vehicle", null, new Vector3(0, 1, 0));
 		GameObject player = Tagged(global::Build.Node("Player", vehicle, typeof(PlayerControl), typeof(Rigidbody), typeof(MeshRenderer)), "Player");
@@ -91,7 +90,11 @@ static class Levels
 		Sphere(shield, 2.5f, false);
 		Place("PlayerShadow", null, new Vector3(0, 11, 0), typeof(PlayerShadow), typeof(MeshRenderer));
 		Place("PlayerTeleport", null, new Vector3(0, 1, 0), typeof(PlayerTeleportControl), typeof(MeshRenderer));
-		return sensors;
+		foreach (GameObject part in new GameObject[] { vehicle, shield })
+		{
+			foreach (Collider collider in part.GetComponentsInChildren<Collider>(true))
+				collider.gameObject.layer = Host.PlayerLayer;
+		}
 	}
 
 	// A ground sensor: a small trigger sphere at a wheel, named after its script.
@@ -144,13 +147,14 @@ static class Levels
 	}
 
 	// Rocks, grenades, turrets, the missile, the beam turret, spikes, the limit collider and the
-	// pickups, spread along the course.
+	// pickups, spread along the course. The first 120 units hold only the pickups: a vehicle rolling out
+	// of the drop ship, or driving off at the start, runs free for a few seconds before the first rock.
 	static void Hazards()
 	{
-		Rock("Rock1", typeof(Rock1Control), 40);
-		Rock("Rock2", typeof(Rock2Control), 60);
-		Rock("Rock3", typeof(Rock3Control), 80);
-		Rock("Rock4", typeof(Rock4Control), 100);
+		Rock("Rock1", typeof(Rock1Control), 130);
+		Rock("Rock2", typeof(Rock2Control), 150);
+		Rock("Rock3", typeof(Rock3Control), 170);
+		Rock("Rock4", typeof(Rock4Control), 190);
 		GameObject grenadeRocks = Place("GrenadeRockGroup", null, new Vector3(120, 0, 0));
 		Box(global::Build.Node("GrenadeRock", grenadeRocks, typeof(GrenadeRockControl), typeof(MeshRenderer)), new Vector3(2, 2, 2), false).transform.localPosition = new Vector3(0, 1, 0);
 		Grenade("Grenade", grenadeRocks, new Vector3(124, 0.5f, 0), typeof(GrenadeRock2));
@@ -219,18 +223,19 @@ static class Levels
 	}
 
 	// Moving and falling blocks, the moving platform, teleporter rings, bubbles, sky, sun, sorting and
-	// editor-tool objects, the debris catcher, and a camera zone with its end.
+	// editor-tool objects, the debris catcher, and a camera zone with its end. The moving blocks hang high
+	// enough for the vehicle to pass below them.
 	static void Props()
 	{
 		GameObject blockFall = Place("BlockFall", null, new Vector3(290, -0.5f, 0), typeof(BlockFall), typeof(Rigidbody), typeof(MeshRenderer));
 		Ground(blockFall, "Terrain");
-		GameObject blockMove = Place("BlockMove", null, new Vector3(300, 2, 0), typeof(BlockMove), typeof(Rigidbody), typeof(MeshRenderer));
+		GameObject blockMove = Place("BlockMove", null, new Vector3(300, 3, 0), typeof(BlockMove), typeof(Rigidbody), typeof(MeshRenderer));
 		Ground(blockMove, "Terrain");
 		BlockMove blockMoveControl = blockMove.GetComponent<BlockMove>();
 		blockMoveControl.blockMove = true;
 		blockMoveControl.moveDistance = 3;
 		blockMoveControl.moveTime = 2;
-		GameObject blockMoveHor = Place("BlockMoveHor", null, new Vector3(310, 2, 0), typeof(BlockMoveHor), typeof(Rigidbody), typeof(MeshRenderer));
+		GameObject blockMoveHor = Place("BlockMoveHor", null, new Vector3(310, 3, 0), typeof(BlockMoveHor), typeof(Rigidbody), typeof(MeshRenderer));
 		Ground(blockMoveHor, "Terrain");
 		BlockMoveHor blockMoveHorControl = blockMoveHor.GetComponent<BlockMoveHor>();
 		blockMoveHorControl.blockMove = true;
@@ -262,8 +267,9 @@ static class Levels
 		cube.AddComponent<ReCalcCubeTexture>();
 		cube.transform.position = new Vector3(370, 0.5f, 0);
 		cube.transform.localScale = new Vector3(4, 1, 2);
-		// Below the ground: explosion debris that falls onto it is cleared away.
-		Box(Place("DisableColliding", null, new Vector3(200, -20, 0), typeof(DisableColliding)), new Vector3(1400, 4, 40), false);
+		// The ground's top layer: explosion debris that lands on the ground touches it and is cleared away.
+		// It reaches down past the missile's silo, so the missile rising out of it does not enter it anew.
+		Box(Place("DisableColliding", null, new Vector3(200, -2.5f, 0), typeof(DisableColliding)), new Vector3(1400, 5, 40), false);
 
 		CameraTrigger zone = Tagged(Place("CameraTrigger", null, new Vector3(150, 5, 0), typeof(CameraTrigger)), "CameraTrigger").GetComponent<CameraTrigger>();
 		Box(zone.gameObject, new Vector3(4, 20, 10), true);

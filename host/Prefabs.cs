@@ -159,20 +159,25 @@ static class Prefabs
 		return ship;
 	}
 
-	// Tagged Destructive so that it kills the player's body and wheels.
+	// Tagged Destructive so that it kills the player's body and wheels. MeteorInit gives it its own falling
+	// speed, so gravity is off.
 	static GameObject Meteor()
 	{
 		GameObject meteor = Build.Node("Meteor", null, typeof(Rigidbody), typeof(BoxCollider), typeof(MeshRenderer), typeof(MeteorControl));
+		meteor.GetComponent<Rigidbody>().useGravity = false;
 		meteor.GetComponent<MeteorControl>().groundMask = GroundMask;
 		meteor.tag = "Destructive";
 		return meteor;
 	}
 
 	// The visual child comes before "Particles", so GetComponentInChildren<Renderer>() finds the mesh renderer.
+	// Player shots fly straight (no gravity) on their own layer, which meets neither the vehicle nor other player shots.
 	static GameObject Shot1()
 	{
 		GameObject shot = Build.Node("Shot1", null, typeof(Rigidbody), typeof(BoxCollider), typeof(Shot1Control));
 		shot.tag = "PlayerShot";
+		shot.layer = Host.PlayerShotLayer;
+		shot.GetComponent<Rigidbody>().useGravity = false;
 		Build.Node("Mesh", shot, typeof(MeshRenderer), typeof(OffscreenRemove));
 		Build.Node("Particles", shot, typeof(ParticleSystem));
 		return shot;
@@ -182,6 +187,8 @@ static class Prefabs
 	{
 		GameObject shot = Build.Node("Shot2", null, typeof(Rigidbody), typeof(BoxCollider), typeof(MeshRenderer), typeof(Shot2Control));
 		shot.tag = "PlayerShot";
+		shot.layer = Host.PlayerShotLayer;
+		shot.GetComponent<Rigidbody>().useGravity = false;
 		Build.Node("Particles", shot, typeof(ParticleSystem));
 		return shot;
 	}

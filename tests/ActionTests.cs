@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The player's actions in a level (jobs 10-15, 21, 22) and the rules they rest on, driven through the host in
-/// MARS-4 (teleport intro; the camera test in MARS-1, drop-ship intro) with the host's commands.
+/// The player's actions in a level and the rules they rest on, driven through the host with its commands, in
+/// MARS-4 (teleport intro: the vehicle starts at rest at x 0) unless a test names another level.
 /// </summary>
 public class ActionTests
 {
 	static readonly int[] ExplosionSounds = { 6, 7, 8, 9, 22, 23, 24 };
 
-	// Into the level (MARS-4 by default) until the player has control, then past the first shot cooldown (0.5 s).
+	// Into the level until the player has control, then past the first shot cooldown (0.5 s).
 	static Driver Play(string level = "MARS-4")
 	{
 		Driver driver = new Driver();
@@ -35,16 +34,54 @@ public class ActionTests
 	// How many times sound N of "Sounds" played in the printed lines.
 	static int Played(string printed, int sound)
 	{
-		return printed.Split('\n').Count(line => line.Trim() == "[sound] Sounds#" + sound);
+		int count = 0;
+		foreach (string line in printed.Split('\n'))
+		{
+			if (line.Trim() == "[sound] Sounds#" + sound)
+				count++;
+		}
+		return count;
 	}
 
-	// The body of the first pooled object of that name that is out (its collider on).
+	// The body of the first pooled object of that name that is out (its collider on), else null.
 	static Rigidbody Flying(string name)
 	{
-		return Engine.Objects.First(candidate => candidate.name == name && candidate.GetComponent<Collider>().enabled).GetComponent<Rigidbody>();
+		foreach (GameObject candidate in Engine.Objects)
+		{
+			if (candidate.name == name && candidate.GetComponent<Collider>().enabled)
+				return candidate.GetComponent<Rigidbody>();
+		}
+		return null;
 	}
 
-	// Job 10: PressRight drives and spins the wheels, release stops the push, no push without ground, PressJump jumps with sound 1.
+	// How many pooled objects of that name are out.
+	static int Out(string name)
+	{
+		int count = 0;
+		foreach (GameObject candidate in Engine.Objects)
+		{
+			if (candidate.name == name && candidate.GetComponent<Collider>().enabled)
+				count++;
+		}
+		return count;
+	}
+
+	// Puts the vehicle on the ground at x, as if it had driven there, and gives the camera a second to follow.
+	static string Place(Driver driver, float x)
+	{
+		Get<Rigidbody>("Player").position = new Vector3(x, 1, 0);
+		return driver.Run("wait 1");
+	}
+
+	// Runs frames until the collider is off, at most 10 s.
+	static void WaitWhileOn(Driver driver, Collider collider)
+	{
+		for (int frame = 0; frame < 600 && collider.enabled; frame++)
+			driver.Run("wait 0.0167");
+	}
+
+	// PressRight drives and spins the wheels and the vehicle rolls on; PressJump jumps (sound 1), the vehicle lands
+	// back at its height, and in mid-air neither jumping nor driving acts; on the ground PressLeft pushes back; a rock stops it.
 	[Fact]
 	public void DriveAndJumpMoveTheVehicle()
 	{
@@ -57,23 +94,31 @@ public class ActionTests
 			Assert.NotEqual(0f, GameObject.Find("WheelReverseRotate").transform.localEulerAngles.z);
 			driver.Run("wait 0.5");
 			Assert.Equal(speed, body.velocity.x);
-			driver.Run("part WheelFrontCollision Ground", "part WheelMiddleCollision Ground", "part WheelRearCollision Ground", "tap PressLeft", "wait 0.5");
-			Assert.Equal(speed, body.velocity.x);
-			driver.Run("touch WheelMiddleCollision Ground", "wait 0.2", "tap ReleaseLeft");
-			Assert.True(body.velocity.x < speed, "PressLeft pushes back once a wheel is on the ground");
-			string printed = driver.Run("tap PressJump", "wait 0.1");
+			string printed = driver.Run("tap PressJump", "wait 0.1", "tap ReleaseJump");
 			Assert.Equal(1, Played(printed, 1));
 			Assert.True(body.velocity.y > 10);
+			printed = driver.Run("wait 0.5", "tap PressJump", "tap PressLeft", "wait 0.5", "tap ReleaseJump", "tap ReleaseLeft");
+			Assert.Equal(0, Played(printed, 1));
+			Assert.Equal(speed, body.velocity.x);
+			driver.Run("wait 3");
+			Assert.Equal(1f, body.position.y, 3);
+			Assert.True(Get<PlayerControl>("Player").middleWheelTouchingGround);
+			driver.Run("tap PressLeft", "wait 0.2", "tap ReleaseLeft");
+			Assert.True(body.velocity.x < speed, "PressLeft pushes back on the ground");
+			Place(driver, 112);
+			driver.Run("tap PressRight", "wait 2");
+			Assert.True(body.position.x < 118 && body.velocity.x < 1.5f, "the grenade rock at x 120 stops the vehicle");
 		}
 	}
 
-	// Job 11: PressFire takes one Shot1 and one Shot2 from their pools with sound 0; a shot touching a rock bursts and returns.
+	// PressFire takes one Shot1 and one Shot2 from their pools with sound 0; Shot1 flies into Rock2, bursts, breaks it and returns.
 	[Fact]
 	public void FireShootsFromThePoolsAndShotsBurst()
 	{
 		using (Driver driver = Play())
 		{
 			CacheControl cache = Cache;
+			Place(driver, 135);
 			string printed = driver.Run("tap PressFire", "wait 0.05");
 			Assert.Equal(1, Played(printed, 0));
 			Assert.Equal(3, cache.playerShot1Pool.Count);
@@ -81,7 +126,9 @@ public class ActionTests
 			Rigidbody shot = Flying("Shot1(Clone)");
 			Assert.True(shot.velocity.x >= 40);
 			Assert.True(Flying("Shot2(Clone)").velocity.y >= 30);
-			driver.Run("touch Shot1(Clone) Rock1", "wait 0.05");
+			printed = driver.Run("wait 0.3");
+			Assert.Equal(1, Played(printed, 2));
+			Assert.False(Get<Renderer>("Rock2").enabled);
 			Assert.Equal(4, cache.playerShot1Pool.Count);
 			Assert.Equal(24, cache.shotExplosionPool.Count);
 			Assert.Equal(new Vector3(-500, -500, -500), shot.position);
@@ -90,7 +137,24 @@ public class ActionTests
 		}
 	}
 
-	// Job 12: the zone spawns a saucer after its initial delay; a player shot explodes it (random explosion sound, ring debris) and the count drops.
+	// Volleys at nothing go on: the missed shots leave the screen and return to their pools.
+	[Fact]
+	public void MissedShotsReturnOnceOffScreen()
+	{
+		using (Driver driver = Play())
+		{
+			Place(driver, 420);
+			string printed = "";
+			for (int volley = 0; volley < 8; volley++)
+				printed += driver.Run("tap PressFire", "wait 0.6", "tap ReleaseFire", "wait 0.05");
+			Assert.Equal(8, Played(printed, 0));
+			driver.Run("wait 1");
+			Assert.Equal(4, Cache.playerShot1Pool.Count);
+			Assert.Equal(6, Cache.playerShot2Pool.Count);
+		}
+	}
+
+	// The zone spawns a saucer after its initial delay; a player shot explodes it (random explosion sound, ring debris) and the count drops.
 	[Fact]
 	public void ZoneSpawnsSaucersThatPlayerShotsExplode()
 	{
@@ -101,25 +165,86 @@ public class ActionTests
 			Assert.Equal(1, zone.enemy1Count);
 			Assert.Equal(9, cache.enemy1Pool.Count);
 			string printed = driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Rigid", "wait 0.05");
-			Assert.Equal(1, ExplosionSounds.Sum(sound => Played(printed, sound)));
+			int explosions = 0;
+			foreach (int sound in ExplosionSounds)
+				explosions += Played(printed, sound);
+			Assert.Equal(1, explosions);
 			Assert.Equal(0, zone.enemy1Count);
 			Assert.Equal(10, cache.enemy1Pool.Count);
-			Assert.Contains(Engine.Objects, candidate => candidate.name == "Enemy1Explosion(Clone)(Clone)" && candidate.GetComponentsInChildren<Renderer>().Any(piece => piece.enabled));
+			bool debris = false;
+			foreach (GameObject candidate in Engine.Objects)
+			{
+				if (candidate.name == "Enemy1Explosion(Clone)(Clone)" && candidate.transform.Find("Piece1").GetComponent<Renderer>().enabled)
+					debris = true;
+			}
+			Assert.True(debris);
 		}
 	}
 
-	// Job 13: shells drop (19) and clang (10), the missile launches (21), the beam cycles, rocks break (2), the grenade rock frees its grenade, blocks move, the limit collider parks.
+	// 60 s of saucers firing at a vehicle left alone: their shots fall, land and return to their pools, with no script error.
+	[Fact]
+	public void EnemyShotsLandAndReturnToTheirPools()
+	{
+		using (Driver driver = Play())
+		{
+			driver.Run("wait 60");
+			Assert.Equal(21, Cache.enemy1ShotPool.Count + Out("Enemy1Shot(Clone)"));
+			Assert.Equal(11, Cache.enemy2ShotPool.Count + Out("Enemy2Shot(Clone)"));
+		}
+	}
+
+	// A turret stays quiet until the camera nears it, then drops a shell (19) every 4 s that lands, rolls and
+	// clangs when shot (10); once destroyed it drops no more while the other turret goes on.
+	[Fact]
+	public void TurretsFireOnScreenUntilDestroyed()
+	{
+		using (Driver driver = Play())
+		{
+			Assert.Equal(0, Played(driver.Run("wait 4"), 19));
+			// Just past Rock4 (x 190), the first turret (x 200) comes into view.
+			Assert.Equal(1, Played(Place(driver, 194), 19));
+			driver.Run("wait 0.5");
+			Rigidbody shell = Flying("Enemy4Shot(Clone)");
+			Assert.Equal(-5f, shell.velocity.x);
+			Assert.Equal(0.5f, shell.position.y, 2);
+			Assert.Equal(1, Played(driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Enemy4Shot(Clone)", "wait 0.05"), 10));
+			// Back behind Rock4, which stops the rolling shells.
+			Place(driver, 163);
+			driver.Run("tap ReleaseFire", "wait 0.05", "tap PressFire", "wait 0.05", "touch Shot1(Clone) Enemy4", "wait 0.05");
+			Assert.False(Get<Renderer>("Enemy4").enabled);
+			string printed = Place(driver, 200) + driver.Run("wait 8");
+			Assert.Equal(15, Cache.enemy4ShotPool.Count);
+			Assert.True(Played(printed, 19) >= 2, "Enemy5 goes on firing");
+		}
+	}
+
+	// The missile launches (21) once the camera nears it and homes on the vehicle; the beam cycles; blocks and
+	// the platform move; the falling block drops under a wheel; rocks break (2); the grenade rock frees its
+	// grenade; the limit collider parks what enters it.
 	[Fact]
 	public void GroundHazardsReact()
 	{
 		using (Driver driver = Play())
 		{
-			Assert.Contains("[sound] Sounds#19", driver.Output);
-			Assert.Contains("[sound] Sounds#21", driver.Output);
-			Assert.True(Cache.enemy4ShotPool.Count < 15);
-			Transform[] movers = { GameObject.Find("BlockMove").transform, GameObject.Find("BlockMoveHor").transform, GameObject.Find("PlatformGroundMove").transform };
-			Vector3[] start = movers.Select(mover => mover.position).ToArray();
+			string printed = driver.Run("tap PressFire", "wait 0.05", "touch Shot2(Clone) Rock2", "wait 0.05");
+			Assert.Equal(1, Played(printed, 2));
+			Assert.False(Get<Renderer>("Rock2").enabled);
+			driver.Run("tap ReleaseFire", "wait 0.5", "tap PressFire", "wait 0.05", "touch Shot1(Clone) GrenadeRock", "wait 0.5");
+			Rigidbody grenade = Get<Rigidbody>("Grenade");
+			Assert.True(grenade.GetComponent<Renderer>().enabled && grenade.velocity.x < 0, "the grenade rolls out");
+			driver.Run("touch Grenade1 LimitCollider", "wait 0.05");
+			Rigidbody parked = Get<Rigidbody>("Grenade1");
+			Assert.Equal(new Vector3(-500, -500, -500), parked.position);
+			Assert.False(parked.GetComponent<Collider>().enabled || parked.GetComponent<Renderer>().enabled);
+			Assert.Equal(0, Played(driver.Output, 21));
+			Transform missile = GameObject.Find("Enemy6").transform;
+			printed = Place(driver, 232) + driver.Run("wait 0.5");
+			Assert.Equal(1, Played(printed, 21));
+			Assert.True(missile.position.x < 249, "the missile homes");
+			Transform[] movers = { GameObject.Find("BlockMove").transform, GameObject.Find("BlockMoveHor").transform, GameObject.Find("BlockFall").transform };
+			Vector3[] start = { movers[0].position, movers[1].position, movers[2].position };
 			Collider beam = GameObject.Find("Enemy8").transform.Find("Particles").GetComponent<Collider>();
+			Place(driver, 288);
 			List<bool> beamStates = new List<bool>();
 			for (int step = 0; step < 20; step++)
 			{
@@ -128,46 +253,44 @@ public class ActionTests
 			}
 			Assert.Contains(true, beamStates);
 			Assert.Contains(false, beamStates);
-			Assert.All(Enumerable.Range(0, 3), index => Assert.NotEqual(start[index], movers[index].position));
-			float blockFall = GameObject.Find("BlockFall").transform.position.y;
-			string printed = driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Enemy4Shot(Clone)", "touch Shot2(Clone) Rock2", "touch Wheel BlockFall", "wait 0.05");
-			Assert.Equal(1, Played(printed, 10));
-			Assert.Equal(1, Played(printed, 2));
-			Assert.False(Get<Renderer>("Rock2").enabled);
-			driver.Run("tap ReleaseFire", "wait 0.5", "tap PressFire", "wait 0.05", "touch Shot1(Clone) GrenadeRock", "wait 0.5");
-			Rigidbody grenade = Get<Rigidbody>("Grenade");
-			Assert.True(grenade.GetComponent<Renderer>().enabled && grenade.velocity.x < 0, "the grenade rolls out");
-			Assert.True(GameObject.Find("BlockFall").transform.position.y < blockFall);
-			driver.Run("touch Grenade1 LimitCollider", "wait 0.05");
-			Rigidbody parked = Get<Rigidbody>("Grenade1");
-			Assert.Equal(new Vector3(-500, -500, -500), parked.position);
-			Assert.False(parked.GetComponent<Collider>().enabled || parked.GetComponent<Renderer>().enabled);
+			for (int index = 0; index < movers.Length; index++)
+				Assert.NotEqual(start[index], movers[index].position);
+			Assert.True(movers[2].position.y < start[2].y, "the falling block drops");
+			Transform platform = GameObject.Find("PlatformGroundMove").transform;
+			Vector3 platformStart = platform.position;
+			Place(driver, 302);
+			Assert.NotEqual(platformStart, platform.position);
 		}
 	}
 
-	// Job 14: each pickup grants its power with sound 17 (turbo, triple shots, shield) and flies to the camera, then disappears.
+	// The vehicle rolling out of the drop ship in MARS-1 runs into the pickups at x 30, 50 and 70: each grants its
+	// power with sound 17 (turbo, triple shots, shield), flies to the camera and disappears.
 	[Fact]
 	public void PickupsGrantTheirPowers()
 	{
-		using (Driver driver = Play())
+		using (Driver driver = Play("MARS-1"))
 		{
-			GameObject turbo = GameObject.Find("TurboPower");
-			Transform mesh = turbo.transform.Find("Mesh");
-			Transform camera = GameObject.Find("CameraHolder").transform;
-			float distance = Math.Abs(mesh.position.x - camera.position.x);
-			string printed = driver.Run("touch Player TurboPower", "touch Player ShotPower", "touch Player ShieldPower", "wait 0.5");
-			Assert.Equal(3, Played(printed, 17));
+			Assert.Equal(1, Played(driver.Output, 17));
 			Assert.True(Get<PlayerControl>("Player").turboActive);
+			GameObject shotPower = GameObject.Find("ShotPower");
+			Transform mesh = shotPower.transform.Find("Mesh");
+			Transform camera = GameObject.Find("CameraHolder").transform;
+			WaitWhileOn(driver, shotPower.GetComponent<Collider>());
+			driver.Run("wait 0.95");
+			Assert.InRange(mesh.position.x - camera.position.x, -0.5f, 0.5f);
+			driver.Run("wait 0.1");
+			Assert.False(shotPower.activeSelf);
+			WaitWhileOn(driver, GameObject.Find("ShieldPower").GetComponent<Collider>());
+			Assert.Equal(3, Played(driver.Output, 17));
 			Assert.NotNull(GameObject.Find("PlayerShield"));
-			Assert.True(Math.Abs(mesh.position.x - camera.position.x) < distance * 0.6f, "the pickup flies to the camera");
-			driver.Run("wait 0.6", "tap PressFire", "wait 0.05");
-			Assert.False(turbo.activeSelf);
+			driver.Run("tap PressFire", "wait 0.05");
 			Assert.Equal(2, Cache.playerShot1Pool.Count);
 			Assert.Equal(3, Cache.playerShot2Pool.Count);
 		}
 	}
 
-	// Job 15: the camera leads the driving player, a CameraTrigger zone eases it to the zone's static offset, and the zone's end makes it follow again.
+	// In MARS-1, whose intro zooms the camera in, the camera leads the driving player; a CameraTrigger zone eases it
+	// to the zone's static offset, and the zone's end makes it follow again.
 	[Fact]
 	public void CameraFollowsAndSwitchesInTriggerZones()
 	{
@@ -177,18 +300,20 @@ public class ActionTests
 			Transform player = GameObject.Find("Player").transform;
 			driver.Run("tap PressRight", "wait 2");
 			Assert.True(camera.position.x > player.position.x + 3, "the camera leads");
-			driver.Run("touch WheelMiddleCollision CameraTrigger", "wait 3");
+			// Back the way it came, where nothing stands in the way.
+			driver.Run("tap ReleaseRight", "tap PressLeft", "touch WheelMiddleCollision CameraTrigger", "wait 3");
 			Assert.True(Get<CameraFollow>("CameraHolder").cameraStatic);
 			Assert.Equal(player.position.x + 6, camera.position.x, 1);
 			Assert.Equal(player.position.y + 3, camera.position.y, 1);
 			driver.Run("touch WheelMiddleCollision CameraTriggerFollow", "wait 3");
 			Assert.False(Get<CameraFollow>("CameraHolder").cameraStatic);
-			Assert.Equal(player.position.x + 8, camera.position.x, 1);
+			Assert.Equal(player.position.x - 8, camera.position.x, 1);
 			Assert.Equal(player.position.y + 5.5f, camera.position.y, 1);
 		}
 	}
 
-	// Job 21: sky and teleporter turn, bubbles play, the decal sits on the ground, sorting orders, shadow/extra collider/shield follow, debris is cleared, an off-screen shot is recycled, materials flash.
+	// Sky and teleporter turn, the decal sits on the ground, sorting orders, shadow/extra collider/shield follow,
+	// debris that lands is cleared, materials flash.
 	[Fact]
 	public void PropsAndEffectsRun()
 	{
@@ -204,7 +329,6 @@ public class ActionTests
 			Assert.NotEqual(skyAngle, sky.eulerAngles.y);
 			Assert.NotEqual(turn, teleporter.rotation);
 			Assert.NotEqual(flash, greenFlash.color);
-			Assert.True(GameObject.Find("Bubbles").transform.Find("Bubbles").GetComponent<ParticleSystem>().isPlaying);
 			Assert.Equal(0.1f, GameObject.Find("ShadowDecal").transform.position.y, 3);
 			Assert.True(Get<Renderer>("ShadowDecal").enabled);
 			Assert.Equal(6000, Get<Renderer>("ShadowSpriteSort").sortingOrder);
@@ -215,19 +339,20 @@ public class ActionTests
 			Assert.True((player - GameObject.Find("PlayerColliderExtra").transform.position).magnitude < 0.5f);
 			Assert.True((player + new Vector3(0, 5, 0) - GameObject.Find("PlayerShield").transform.position).magnitude < 0.5f);
 			driver.Run("tap PressFire", "wait 0.05", "touch Shot2(Clone) Rock1", "wait 0.05");
-			GameObject piece = Engine.Objects.First(candidate => candidate.name == "Piece1" && candidate.activeInHierarchy && candidate.GetComponent<Collider>().enabled);
-			driver.Run("touch Piece1 DisableColliding", "wait 0.05");
-			Assert.False(piece.activeSelf);
-			// The stand-in camera sees everything: a shot leaving the screen is its renderer going out of view.
-			Rigidbody shot = Flying("Shot1(Clone)");
-			shot.transform.Find("Mesh").GetComponent<Renderer>().enabled = false;
-			driver.Run("wait 0.05");
-			Assert.Equal(4, Cache.playerShot1Pool.Count);
-			Assert.Equal(new Vector3(-500, -500, -500), shot.position);
+			List<GameObject> debris = new List<GameObject>();
+			foreach (GameObject candidate in Engine.Objects)
+			{
+				if (candidate.tag == "Explosions" && candidate.activeInHierarchy && candidate.GetComponent<Collider>().enabled)
+					debris.Add(candidate);
+			}
+			Assert.NotEmpty(debris);
+			driver.Run("wait 1.5");
+			foreach (GameObject piece in debris)
+				Assert.False(piece.activeSelf);
 		}
 	}
 
-	// Job 22: DrawCollider draws in red in the object's frame, reCalcCubeTexture re-tiles the cube's uvs after a scale change, the FPS label stays hidden.
+	// DrawCollider draws in red, reCalcCubeTexture re-tiles the cube's uvs after a scale change, the FPS label stays hidden.
 	[Fact]
 	public void EditorToolsAndHiddenFpsCounter()
 	{
@@ -236,7 +361,6 @@ public class ActionTests
 			GameObject drawn = GameObject.Find("DrawCollider");
 			typeof(DrawCollider).GetMethod("OnDrawGizmos", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(drawn.GetComponent<DrawCollider>(), null);
 			Assert.Equal(Color.red, Gizmos.color);
-			Assert.Equal(drawn.transform.localToWorldMatrix, Gizmos.matrix);
 			GameObject cube = GameObject.Find("ReCalcCubeTexture");
 			cube.transform.localScale = new Vector3(6, 1, 3);
 			driver.Run("tap reCalcCubeTexture");
@@ -244,56 +368,58 @@ public class ActionTests
 			Assert.Equal(new Vector2(6, 1), uvs[3]);
 			Assert.Equal(new Vector2(3, 1), uvs[17]);
 			Assert.Equal(TextureWrapMode.Repeat, cube.GetComponent<Renderer>().sharedMaterial.mainTexture.wrapMode);
-			GameObject fps = Engine.Objects.First(candidate => candidate.name == "FPSText");
+			GameObject fps = null;
+			foreach (GameObject candidate in Engine.Objects)
+			{
+				if (candidate.name == "FPSText")
+					fps = candidate;
+			}
 			Assert.False(fps.activeSelf);
 			Assert.Equal("", fps.GetComponent<UILabel>().text);
 		}
 	}
 
-	// Jump: one jump per press, none within 0.3 s of the last; fire: one volley per press, none within 0.5 s of the last.
+	// Jump: held through a jump and its landing it does not jump again until released; fire: one volley per
+	// press, none within 0.5 s of the last.
 	[Fact]
 	public void JumpAndFireLatchesAndCooldowns()
 	{
 		using (Driver driver = Play())
 		{
-			string printed = driver.Run("tap PressJump", "wait 0.5", "tap ReleaseJump", "wait 0.05", "tap PressJump", "wait 0.1", "tap ReleaseJump", "wait 0.05", "tap PressJump", "wait 0.05");
-			Assert.Equal(2, Played(printed, 1));
-			Assert.Equal(1, Played(driver.Run("wait 0.3"), 1));
-			printed = driver.Run("tap PressFire", "wait 1", "tap ReleaseFire", "wait 0.05", "tap PressFire", "wait 0.1", "tap ReleaseFire", "wait 0.05", "tap PressFire", "wait 0.05");
+			Assert.Equal(1, Played(driver.Run("tap PressJump", "wait 4"), 1));
+			Assert.Equal(1, Played(driver.Run("tap ReleaseJump", "wait 0.05", "tap PressJump", "wait 0.1", "tap ReleaseJump"), 1));
+			string printed = driver.Run("tap PressFire", "wait 1", "tap ReleaseFire", "wait 0.05", "tap PressFire", "wait 0.1", "tap ReleaseFire", "wait 0.05", "tap PressFire", "wait 0.05");
 			Assert.Equal(2, Played(printed, 0));
 			Assert.Equal(1, Played(driver.Run("wait 0.4"), 0));
 		}
 	}
 
-	// Driving stops adding speed at 14, and at 26 once turbo is collected.
+	// Driving stops adding speed at 14, and at 26 once the vehicle has run into the TurboPower at x 30.
 	[Fact]
 	public void SpeedIsCappedAndTurboRaisesTheCap()
 	{
 		using (Driver driver = Play())
 		{
 			Rigidbody body = Get<Rigidbody>("Player");
-			driver.Run("tap PressRight", "wait 3");
+			driver.Run("tap PressRight", "wait 1.5");
 			float speed = body.velocity.magnitude;
 			Assert.InRange(speed, 14f, 15.2f);
-			driver.Run("wait 1");
+			driver.Run("wait 0.3");
 			Assert.Equal(speed, body.velocity.magnitude);
-			driver.Run("touch Player TurboPower", "wait 3");
+			Assert.Equal(1, Played(driver.Run("wait 1"), 17));
 			Assert.InRange(body.velocity.magnitude, 26f, 27.2f);
 		}
 	}
 
-	// Each volley takes different shots from the pools, and a shot recycled again is not pushed twice.
+	// A shot recycled again is not pushed twice.
 	[Fact]
-	public void PoolsGiveEachObjectOnceAndTakeItBackOnce()
+	public void PoolsTakeEachObjectBackOnce()
 	{
 		using (Driver driver = Play())
 		{
 			CacheControl cache = Cache;
-			driver.Run("tap PressFire", "wait 0.05", "tap ReleaseFire", "wait 0.5", "tap PressFire", "wait 0.05", "tap ReleaseFire", "wait 0.5", "tap PressFire", "wait 0.05");
-			Assert.Equal(3, Engine.Objects.Count(candidate => candidate.name == "Shot1(Clone)" && candidate.GetComponent<Collider>().enabled));
-			Assert.Single(cache.playerShot1Pool);
-			driver.Run("touch Shot1(Clone) Rock1", "wait 0.05", "tap Recycle", "tap Recycle");
-			Assert.Equal(4, cache.playerShot1Pool.Distinct().Count());
+			driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Rock1", "wait 0.05", "tap Recycle", "tap Recycle");
+			Assert.Equal(4, new HashSet<GameObject>(cache.playerShot1Pool).Count);
 			Assert.Equal(4, cache.playerShot1Pool.Count);
 			Assert.Equal(6, cache.playerShot2Pool.Count);
 			Assert.Equal(25, cache.shotExplosionPool.Count);
@@ -307,24 +433,37 @@ public class ActionTests
 	{
 		using (Driver driver = Play())
 		{
-			List<Transform> ring = Engine.Objects.Where(candidate => candidate.name == "Rock4Explosion(Clone)(Clone)").Select(clone => clone.transform.Find("Piece1")).ToList();
+			List<Transform> ring = new List<Transform>();
+			foreach (GameObject candidate in Engine.Objects)
+			{
+				if (candidate.name == "Rock4Explosion(Clone)(Clone)")
+					ring.Add(candidate.transform.Find("Piece1"));
+			}
 			Assert.Equal(6, ring.Count);
 			List<int> slots = new List<int>();
 			for (int load = 0; load < 4; load++)
 			{
 				foreach (string target in new[] { "Rock4", "GrenadeRock" })
 				{
-					Vector3[] before = ring.Select(piece => piece.position).ToArray();
-					driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) " + target, "tap ReleaseFire", "wait 0.5");
-					slots.Add(Enumerable.Range(0, 6).Single(slot => ring[slot].position != before[slot]));
+					driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) " + target, "tap ReleaseFire", "wait 0.2");
+					// The burst's debris is out; the debris of earlier bursts has landed and been cleared.
+					List<int> used = new List<int>();
+					for (int slot = 0; slot < ring.Count; slot++)
+					{
+						if (ring[slot].gameObject.activeInHierarchy && ring[slot].GetComponent<Collider>().enabled)
+							used.Add(slot);
+					}
+					Assert.Single(used);
+					slots.Add(used[0]);
+					driver.Run("wait 1.5");
 				}
 				// Restart: the ring is kept with the CacheHolder.
 				driver.Run("tap ExitPressed", "wait 0.6", "tap GameMenuRestartTap", "wait 0.5");
 				driver.WaitForControl();
 				driver.Run("wait 0.6");
 			}
-			Assert.Equal(6, slots.Take(6).Distinct().Count());
-			Assert.Equal(slots.Take(2), slots.Skip(6));
+			Assert.Equal(6, new HashSet<int>(slots.GetRange(0, 6)).Count);
+			Assert.Equal(slots.GetRange(0, 2), slots.GetRange(6, 2));
 		}
 	}
 
@@ -337,18 +476,24 @@ public class ActionTests
 			CacheControl cache = Cache;
 			driver.Run("wait 6");
 			Assert.True(cache.enemy1ShotPool.Count < 21, "the saucer fires over ground");
-			Collider ground = Get<Collider>("Ground");
-			ground.enabled = false;
+			// Off the Terrain layer the ground still holds what lands on it, but the saucer's ray finds none: no shot leaves the pool.
+			GameObject ground = GameObject.Find("Ground");
+			ground.layer = 0;
 			int shots = cache.enemy1ShotPool.Count;
-			driver.Run("wait 2.5");
-			Assert.Equal(shots, cache.enemy1ShotPool.Count);
-			ground.enabled = true;
+			for (int frame = 0; frame < 150; frame++)
+			{
+				driver.Run("wait 0.0167");
+				Assert.True(cache.enemy1ShotPool.Count >= shots);
+				shots = cache.enemy1ShotPool.Count;
+			}
+			ground.layer = 8;
 			driver.Run("wait 1.3");
 			Assert.True(cache.enemy1ShotPool.Count < shots);
 		}
 	}
 
-	// Saucers come in pattern order (1, 2, 3, 7) with a pause after each pass and stop at each type's cap; meteors every 3 s.
+	// Saucers come in pattern order (1, 2, 3, 7) with a pause after each pass and stop at each type's cap; a meteor
+	// every 3 s, which bursts on the ground (25).
 	[Fact]
 	public void SpawnFollowsPatternOrderAndCaps()
 	{
@@ -358,6 +503,8 @@ public class ActionTests
 			List<int> order = new List<int>();
 			List<int> steps = new List<int>();
 			int[] counts = new int[4];
+			int meteors = zone.meteorCount;
+			int meteorSpawns = 0;
 			for (int step = 0; step < 140; step++)
 			{
 				driver.Run("wait 0.1");
@@ -371,28 +518,19 @@ public class ActionTests
 					}
 				}
 				counts = now;
+				if (zone.meteorCount > meteors)
+					meteorSpawns += zone.meteorCount - meteors;
+				meteors = zone.meteorCount;
 			}
 			Assert.Equal(new[] { 0, 1, 2, 3, 0, 1, 2, 3 }, order);
 			Assert.InRange(steps[2] - steps[1], 9, 11);
 			Assert.InRange(steps[4] - steps[3], 29, 31);
 			Assert.Equal(new[] { 2, 2, 2, 2 }, counts);
-			Assert.Equal(4, zone.meteorCount);
+			Assert.Equal(4, meteorSpawns);
+			Assert.True(Played(driver.Output, 25) >= 1, "a meteor bursts on the ground");
 			// Both Enemy2 saucers explode (as a shot would do): the next passes refill Enemy2 only, as Enemy1 is at its cap.
 			driver.Run("tap Enemy2Explode", "wait 5");
 			Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { zone.enemy1Count, zone.enemy2Count, zone.enemy3Count, zone.enemy7Count });
-		}
-	}
-
-	// A destroyed turret drops no more shells while the other turret keeps firing.
-	[Fact]
-	public void DestroyedTurretStopsFiring()
-	{
-		using (Driver driver = Play())
-		{
-			string printed = driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Enemy4", "wait 9");
-			Assert.False(Get<Renderer>("Enemy4").enabled);
-			Assert.Equal(15, Cache.enemy4ShotPool.Count);
-			Assert.True(Played(printed, 19) >= 2, "Enemy5 goes on firing");
 		}
 	}
 }

@@ -7,12 +7,10 @@ namespace UnityEngine
 		bool playing;
 		float sourceVolume = 1f;
 		bool ignorePause;
-		bool looping;
 
 		public bool isPlaying { get { return playing; } }
 		public float volume { get { return sourceVolume; } set { sourceVolume = value; } }
 		public bool ignoreListenerPause { get { return ignorePause; } set { ignorePause = value; } }
-		public bool loop { get { return looping; } set { looping = value; } }
 
 		public void Play()
 		{

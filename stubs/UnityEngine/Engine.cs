@@ -20,13 +20,15 @@ namespace UnityEngine
 			internal long order;
 		}
 
-		/// <summary>A contact between two colliders started by the host.</summary>
+		/// <summary>A contact between two colliders: found where their boxes meet, or declared by the host.</summary>
 		sealed class Touch
 		{
 			internal Collider first;
 			internal Collider second;
 			internal bool entered;
 			internal bool trigger;
+			internal bool declared;
+			internal bool seen;
 		}
 
 		static readonly string[] builtInLayers = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
@@ -37,9 +39,11 @@ namespace UnityEngine
 		static readonly Dictionary<string, Func<GameObject>> prefabBuilders = new Dictionary<string, Func<GameObject>>();
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
-		static readonly List<Touch> contacts = new List<Touch>();
+		static readonly Dictionary<long, Touch> contacts = new Dictionary<long, Touch>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static string[] layerNames = NewLayerTable();
+		/// <summary>For each layer, the layers (as bits) whose colliders it does not meet.</summary>
+		internal static int[] ignoredLayers = new int[32];
 		internal static int prefabDepth;
 		internal static int holdDepth;
 		internal static int levelIndex = -1;
@@ -108,6 +112,7 @@ namespace UnityEngine
 			Time.maximumDeltaTime = 1f / 3f;
 			accumulator = 0f;
 			layerNames = NewLayerTable();
+			ignoredLayers = new int[32];
 			PlayerPrefs.values = null;
 			QuitRequested = false;
 			levelIndex = -1;
@@ -128,6 +133,19 @@ namespace UnityEngine
 			layerNames[layer] = name;
 		}
 
+		/// <summary>The colliders of the two layers neither touch nor hold each other, as the project's collision settings say.</summary>
+		public static void IgnoreLayerCollision(int first, int second)
+		{
+			ignoredLayers[first] |= 1 << second;
+			ignoredLayers[second] |= 1 << first;
+		}
+
+		/// <summary>Whether the colliders' layers meet.</summary>
+		internal static bool LayersMeet(Collider first, Collider second)
+		{
+			return (ignoredLayers[first.gameObject.layer] & (1 << second.gameObject.layer)) == 0;
+		}
+
 		/// <summary>Adds a scene; its build index is the registration order.</summary>
 		public static void RegisterScene(string name, Action builder)
 		{
@@ -146,24 +164,21 @@ namespace UnityEngine
 			Input.pressed.Add(key);
 		}
 
-		/// <summary>Starts a contact between two colliders; it is sent at the next fixed step.</summary>
+		/// <summary>Declares a contact between two colliders; it is sent at the next fixed step and lasts until parted or a side goes inactive.</summary>
 		public static void Contact(Collider a, Collider b)
 		{
-			if (FindTouch(a, b) == null)
-			{
-				contacts.Add(new Touch { first = a, second = b });
-			}
+			Pair(a, b).declared = true;
 		}
 
 		/// <summary>Ends a contact; a standing trigger contact sends OnTriggerExit to both sides.</summary>
 		public static void Separate(Collider a, Collider b)
 		{
-			Touch touch = FindTouch(a, b);
-			if (touch == null)
+			Touch touch;
+			if (!contacts.TryGetValue(Key(a, b), out touch))
 			{
 				return;
 			}
-			contacts.Remove(touch);
+			contacts.Remove(Key(a, b));
 			if (touch.entered && touch.trigger)
 			{
 				Deliver(touch.first, touch.second, "OnTriggerExit");
@@ -171,9 +186,21 @@ namespace UnityEngine
 			}
 		}
 
-		static Touch FindTouch(Collider a, Collider b)
+		static long Key(Collider a, Collider b)
 		{
-			return contacts.Find(touch => (touch.first == a && touch.second == b) || (touch.first == b && touch.second == a));
+			return a.id < b.id ? ((long)a.id << 32) + b.id : ((long)b.id << 32) + a.id;
+		}
+
+		/// <summary>The contact between two colliders, made if there is none.</summary>
+		static Touch Pair(Collider a, Collider b)
+		{
+			Touch touch;
+			if (!contacts.TryGetValue(Key(a, b), out touch))
+			{
+				touch = new Touch { first = a, second = b };
+				contacts.Add(Key(a, b), touch);
+			}
+			return touch;
 		}
 
 		/// <summary>One frame: starts, fixed steps, Update, invokes, LateUpdate, visibility, then a requested scene load.</summary>
@@ -242,7 +269,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Moves bodies, sends contacts, then FixedUpdate.</summary>
+		/// <summary>Moves bodies, holds them out of solid ground, sends contacts, then FixedUpdate.</summary>
 		static void FixedStep()
 		{
 			foreach (GameObject gameObject in objects.ToArray())
@@ -251,61 +278,103 @@ namespace UnityEngine
 				{
 					foreach (Rigidbody body in gameObject.GetComponents<Rigidbody>())
 					{
-						if (!body.isKinematic)
+						if (body.Free)
 						{
 							body.Move(Time.fixedDeltaTime);
 						}
 					}
 				}
 			}
-			Touch[] standing = contacts.ToArray();
-			foreach (Touch touch in standing)
+			List<Collider> live = Physics.LiveColliders();
+			Physics.HoldBodies(live);
+			FindContacts(live);
+			SendContacts();
+			Broadcast("FixedUpdate");
+		}
+
+		/// <summary>Marks the contacts of the pairs of colliders whose boxes overlap or touch, with a rigidbody on at least one side, not both under the same one and on layers that meet.</summary>
+		static void FindContacts(List<Collider> live)
+		{
+			foreach (Touch touch in contacts.Values)
 			{
-				if (touch.entered)
+				touch.seen = false;
+			}
+			// By the left side of the boxes, so that only boxes that reach each other along x are compared.
+			int count = live.Count;
+			Bounds[] boxes = new Bounds[count];
+			Rigidbody[] bodies = new Rigidbody[count];
+			float[] lefts = new float[count];
+			int[] order = new int[count];
+			for (int index = 0; index < count; index++)
+			{
+				boxes[index] = live[index].bounds;
+				bodies[index] = live[index].Body;
+				lefts[index] = boxes[index].center.x - boxes[index].size.x / 2f;
+				order[index] = index;
+			}
+			Array.Sort(lefts, order);
+			for (int first = 0; first < count; first++)
+			{
+				int one = order[first];
+				float right = boxes[one].center.x + boxes[one].size.x / 2f + Physics.Touching;
+				for (int second = first + 1; second < count && lefts[second] <= right; second++)
 				{
-					continue;
+					int other = order[second];
+					if ((bodies[one] != null || bodies[other] != null) && bodies[one] != bodies[other] && LayersMeet(live[one], live[other]) && Physics.Meet(boxes[one], boxes[other]))
+					{
+						Pair(live[one], live[other]).seen = true;
+					}
 				}
-				touch.trigger = touch.first.isTrigger || touch.second.isTrigger;
+			}
+		}
+
+		/// <summary>Ends the contacts whose sides parted (OnTriggerExit) or went inactive (no message), then sends Enter for new contacts and OnTriggerStay for standing trigger contacts.</summary>
+		static void SendContacts()
+		{
+			foreach (KeyValuePair<long, Touch> pair in new List<KeyValuePair<long, Touch>>(contacts))
+			{
+				Touch touch = pair.Value;
 				if (!touch.first.Live || !touch.second.Live)
 				{
-					// A trigger overlap waits for both sides to be live again; a collision with a dead side is lost.
-					if (!touch.trigger)
+					contacts.Remove(pair.Key);
+				}
+				else if (!touch.seen && !touch.declared)
+				{
+					contacts.Remove(pair.Key);
+					if (touch.entered && touch.trigger)
 					{
-						contacts.Remove(touch);
+						Deliver(touch.first, touch.second, "OnTriggerExit");
+						Deliver(touch.second, touch.first, "OnTriggerExit");
 					}
+				}
+			}
+			List<Touch> standing = new List<Touch>(contacts.Values);
+			foreach (Touch touch in standing)
+			{
+				if (touch.entered || !touch.first.Live || !touch.second.Live)
+				{
 					continue;
 				}
 				if (touch.first.attachedRigidbody == null && touch.second.attachedRigidbody == null)
 				{
 					// As in Unity, two colliders without a rigidbody send no contact messages.
-					contacts.Remove(touch);
+					contacts.Remove(Key(touch.first, touch.second));
 					continue;
 				}
 				touch.entered = true;
+				touch.trigger = touch.first.isTrigger || touch.second.isTrigger;
 				string message = touch.trigger ? "OnTriggerEnter" : "OnCollisionEnter";
 				Deliver(touch.first, touch.second, message);
 				Deliver(touch.second, touch.first, message);
-				if (!touch.trigger)
-				{
-					contacts.Remove(touch);
-				}
 			}
 			foreach (Touch touch in standing)
 			{
-				if (!touch.entered || !contacts.Contains(touch))
+				if (touch.entered && touch.trigger && touch.first.Live && touch.second.Live)
 				{
-					continue;
+					Deliver(touch.first, touch.second, "OnTriggerStay");
+					Deliver(touch.second, touch.first, "OnTriggerStay");
 				}
-				if (!touch.first.Live || !touch.second.Live)
-				{
-					// The overlap stands; Enter is sent again once both sides are live.
-					touch.entered = false;
-					continue;
-				}
-				Deliver(touch.first, touch.second, "OnTriggerStay");
-				Deliver(touch.second, touch.first, "OnTriggerStay");
 			}
-			Broadcast("FixedUpdate");
 		}
 
 		/// <summary>Sends a contact message about other to the behaviours of self's object and of its rigidbody's object.</summary>
@@ -372,11 +441,12 @@ namespace UnityEngine
 		/// <summary>Sends OnBecameVisible/OnBecameInvisible where a renderer's visibility changed.</summary>
 		static void UpdateVisibility()
 		{
+			Camera camera = Camera.Viewing();
 			foreach (GameObject gameObject in objects.ToArray())
 			{
 				foreach (Renderer renderer in gameObject.GetComponents<Renderer>())
 				{
-					bool visible = renderer.isVisible;
+					bool visible = renderer.SeenBy(camera);
 					if (visible == renderer.wasVisible || gameObject.destroyed)
 					{
 						continue;
@@ -405,7 +475,6 @@ namespace UnityEngine
 				}
 			}
 			objects.RemoveAll(gameObject => gameObject.destroyed);
-			contacts.RemoveAll(touch => touch.first.destroyed || touch.second.destroyed);
 			invokes.RemoveAll(invoke => invoke.behaviour.destroyed);
 			levelIndex = index;
 			Print("[scene] " + sceneNames[index]);

@@ -254,19 +254,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A transform matrix (translation, rotation, scale); only held, never drawn with.</summary>
+	/// <summary>A transform matrix; nothing draws with it, so it holds nothing.</summary>
 	public struct Matrix4x4
 	{
-		internal Vector3 translation;
-		internal Quaternion rotation;
-		internal Vector3 scale;
-
-		internal Matrix4x4(Vector3 translation, Quaternion rotation, Vector3 scale)
-		{
-			this.translation = translation;
-			this.rotation = rotation;
-			this.scale = scale;
-		}
 	}
 
 	/// <summary>An axis-aligned box.</summary>

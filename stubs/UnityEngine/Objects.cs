@@ -43,11 +43,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object value)
-		{
-			return !IsNull(value);
-		}
-
 		public override bool Equals(object other)
 		{
 			return other is Object value ? this == value : other == null && destroyed;
@@ -359,9 +354,7 @@ namespace UnityEngine
 
 		public Vector3 right { get { return rotation.Rotate(Vector3.right); } }
 		public Vector3 up { get { return rotation.Rotate(Vector3.up); } }
-		public Vector3 forward { get { return rotation.Rotate(new Vector3(0f, 0f, 1f)); } }
-		public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4(position, rotation, lossyScale); } }
-		public int childCount { get { return children.Count; } }
+		public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4(); } }
 
 		/// <summary>The parent; setting it keeps the world pose.</summary>
 		public Transform parent

@@ -21,7 +21,7 @@ namespace UnityEngine
 		Orthographic
 	}
 
-	/// <summary>Draws its object; visible while enabled on an active object (the camera sees everything).</summary>
+	/// <summary>Draws its object; visible while enabled on an active object and its box is not wholly outside the camera's view.</summary>
 	public class Renderer : Component
 	{
 		bool rendererEnabled = true;
@@ -30,10 +30,22 @@ namespace UnityEngine
 		[NonSerialized] internal bool wasVisible;
 
 		public bool enabled { get { return rendererEnabled; } set { rendererEnabled = value; } }
-		public bool isVisible { get { return rendererEnabled && !destroyed && owner.activeInHierarchy; } }
+		public bool isVisible { get { return SeenBy(Camera.Viewing()); } }
 		public int sortingOrder { get { return order; } set { order = value; } }
 
 		public Material sharedMaterial { get { return shared; } set { shared = value; } }
+
+		/// <summary>Enabled on an active object, with its box (the collider's, else a unit box scaled by the object) in the camera's view.</summary>
+		internal bool SeenBy(Camera camera)
+		{
+			if (!rendererEnabled || destroyed || !owner.activeInHierarchy || camera == null)
+			{
+				return false;
+			}
+			Collider collider = owner.GetComponent<Collider>();
+			Bounds box = collider != null ? collider.bounds : new Bounds(transform.position, transform.lossyScale);
+			return camera.Sees(box);
+		}
 	}
 
 	public class MeshRenderer : Renderer
@@ -44,21 +56,15 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>A particle emitter; only its playing flag is kept.</summary>
+	/// <summary>A particle emitter; nothing is drawn, so playing and stopping change nothing.</summary>
 	public class ParticleSystem : Component
 	{
-		bool playing;
-
-		public bool isPlaying { get { return playing; } }
-
 		public void Play()
 		{
-			playing = true;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 	}
 
@@ -137,13 +143,52 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>The stand-in camera: 16:9, sees everything.</summary>
+	/// <summary>The stand-in camera: perspective, 60 degrees vertical view at 16:9, from 0.3 to 1000 units ahead along its own z.</summary>
 	public class Camera : Behaviour
 	{
+		const float Near = 0.3f;
+		const float Far = 1000f;
+		// The tangent of half the 60-degree vertical view.
+		static readonly float halfHeight = (float)Math.Tan(Math.PI / 6.0);
 		TransparencySortMode sortMode;
 
 		public float aspect { get { return 16f / 9f; } }
 		public TransparencySortMode transparencySortMode { get { return sortMode; } set { sortMode = value; } }
+
+		/// <summary>The first enabled camera on an active object, else null.</summary>
+		internal static Camera Viewing()
+		{
+			foreach (GameObject gameObject in Engine.Objects)
+			{
+				Camera camera = gameObject.GetComponent<Camera>();
+				if (camera != null && camera.enabled && gameObject.activeInHierarchy)
+				{
+					return camera;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>False when the box lies wholly outside one side of the view (near, far, left, right, bottom or top).</summary>
+		internal bool Sees(Bounds box)
+		{
+			Quaternion toCamera = transform.rotation.Inverse();
+			Vector3 eye = transform.position;
+			float halfWidth = halfHeight * aspect;
+			// For each side, whether every corner seen so far is beyond it.
+			bool[] beyond = { true, true, true, true, true, true };
+			for (int corner = 0; corner < 8; corner++)
+			{
+				Vector3 offset = new Vector3((corner & 1) == 0 ? -0.5f : 0.5f, (corner & 2) == 0 ? -0.5f : 0.5f, (corner & 4) == 0 ? -0.5f : 0.5f);
+				Vector3 point = toCamera.Rotate(box.center + Vector3.Scale(offset, box.size) - eye);
+				float[] outside = { Near - point.z, point.z - Far, -point.x - point.z * halfWidth, point.x - point.z * halfWidth, -point.y - point.z * halfHeight, point.y - point.z * halfHeight };
+				for (int side = 0; side < 6; side++)
+				{
+					beyond[side] = beyond[side] && outside[side] > 0f;
+				}
+			}
+			return Array.IndexOf(beyond, true) < 0;
+		}
 	}
 
 	public class Light : Behaviour
