@@ -16,7 +16,9 @@ static class Build
 			node.transform.localPosition = Vector3.zero;
 		}
 		foreach (Type component in components)
+		{
 			node.AddComponent(component);
+		}
 		return node;
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using MadLevelManager;
 using UnityEngine;
@@ -54,7 +53,7 @@ public static class Host
 			for (int level = 1; level <= 9; level++)
 			{
 				string levelName = group + "-" + level;
-				Engine.RegisterScene(levelName, () => Levels.Build(levelName));
+				Engine.RegisterScene(levelName, () => Levels.BuildLevel(levelName));
 			}
 		}
 		Prefabs.RegisterAll();
@@ -68,60 +67,86 @@ public static class Host
 	public static bool Run(string command)
 	{
 		string[] words = command.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-		switch (words.FirstOrDefault())
+		string name = words.Length > 0 ? words[0] : null;
+		double seconds;
+		KeyCode key;
+		if (name == "wait" && words.Length == 2 && double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 		{
-			case null:
-				break;
-			case "wait" when words.Length == 2 && double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds):
-				long frames = (long)Math.Round(seconds * 60);
-				for (long frame = 0; frame < frames && !Engine.QuitRequested; frame++)
-					Frame();
-				break;
-			case "tap" when words.Length == 2:
-				Tap(words[1]);
-				break;
-			case "key" when words.Length == 2 && Enum.TryParse(words[1], out KeyCode key):
-				Engine.Press(key);
+			long frames = (long)Math.Round(seconds * 60);
+			for (long frame = 0; frame < frames && !Engine.QuitRequested; frame++)
+			{
 				Frame();
-				break;
-			case "icon" when words.Length == 2:
-				MadLevelIcon icon = ActiveObjects().Select(gameObject => gameObject.GetComponent<MadLevelIcon>())
-					.FirstOrDefault(candidate => candidate != null && candidate.levelName == words[1]);
-				if (icon == null)
+			}
+		}
+		else if (name == "tap" && words.Length == 2)
+		{
+			Tap(words[1]);
+		}
+		else if (name == "key" && words.Length == 2 && Enum.TryParse(words[1], out key))
+		{
+			Engine.Press(key);
+			Frame();
+		}
+		else if (name == "icon" && words.Length == 2)
+		{
+			MadLevelIcon icon = null;
+			foreach (GameObject gameObject in ActiveObjects())
+			{
+				MadLevelIcon candidate = gameObject.GetComponent<MadLevelIcon>();
+				if (candidate != null && candidate.levelName == words[1])
 				{
-					Engine.Print("error: no active icon " + words[1]);
+					icon = candidate;
 					break;
 				}
+			}
+			if (icon == null)
+			{
+				Engine.Print("error: no active icon " + words[1]);
+			}
+			else
+			{
 				icon.Tap();
 				Frame();
-				break;
-			case "touch" or "part" when words.Length == 3:
-				Collider first = FindCollider(words[1]);
-				Collider second = FindCollider(words[2]);
-				if (first == null || second == null)
+			}
+		}
+		else if ((name == "touch" || name == "part") && words.Length == 3)
+		{
+			Collider first = FindCollider(words[1]);
+			Collider second = FindCollider(words[2]);
+			if (first == null || second == null)
+			{
+				Engine.Print("error: no active object with an enabled collider named " + (first == null ? words[1] : words[2]));
+			}
+			else
+			{
+				if (name == "touch")
 				{
-					Engine.Print("error: no active object with an enabled collider named " + (first == null ? words[1] : words[2]));
-					break;
-				}
-				if (words[0] == "touch")
 					Engine.Contact(first, second);
+				}
 				else
+				{
 					Engine.Separate(first, second);
+				}
 				Frame();
-				break;
-			case "show" when words.Length == 1:
-				Engine.Print("scene=" + Application.loadedLevelName + " level=" + MadLevel.currentLevelName
-					+ " group=" + MadLevel.currentGroupName + " time=" + Format(Time.time));
-				break;
-			case "show" when words.Length == 2:
-				Show(words[1]);
-				break;
-			case "quit" when words.Length == 1:
-				Engine.Quit();
-				return false;
-			default:
-				Engine.Print("error: unknown command: " + command);
-				break;
+			}
+		}
+		else if (name == "show" && words.Length == 1)
+		{
+			Engine.Print("scene=" + Application.loadedLevelName + " level=" + MadLevel.currentLevelName
+				+ " group=" + MadLevel.currentGroupName + " time=" + Format(Time.time));
+		}
+		else if (name == "show" && words.Length == 2)
+		{
+			Show(words[1]);
+		}
+		else if (name == "quit" && words.Length == 1)
+		{
+			Engine.Quit();
+			return false;
+		}
+		else if (name != null)
+		{
+			Engine.Print("error: unknown command: " + command);
 		}
 		return !Engine.QuitRequested;
 	}
@@ -134,7 +159,15 @@ public static class Host
 	// A snapshot of the active objects, so that commands may change the scene while it is walked.
 	static List<GameObject> ActiveObjects()
 	{
-		return Engine.Objects.Where(gameObject => gameObject.activeInHierarchy).ToList();
+		List<GameObject> objects = new List<GameObject>();
+		foreach (GameObject gameObject in Engine.Objects)
+		{
+			if (gameObject.activeInHierarchy)
+			{
+				objects.Add(gameObject);
+			}
+		}
+		return objects;
 	}
 
 	// A UI tap: calls the public parameterless method on every behaviour of an active object that has it.
@@ -146,10 +179,14 @@ public static class Host
 			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>())
 			{
 				if (behaviour == null)
+				{
 					continue;
+				}
 				MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 				if (method == null)
+				{
 					continue;
+				}
 				receivers++;
 				try
 				{
@@ -163,23 +200,47 @@ public static class Host
 			}
 		}
 		if (receivers == 0)
+		{
 			Engine.Print("error: no active behaviour has " + methodName);
+		}
 		Frame();
 	}
 
 	// The first enabled collider on or under the first active object of that name that has one.
 	static Collider FindCollider(string name)
 	{
-		return ActiveObjects().Where(gameObject => gameObject.name == name)
-			.SelectMany(gameObject => gameObject.GetComponentsInChildren<Collider>())
-			.FirstOrDefault(collider => collider.enabled);
+		foreach (GameObject gameObject in ActiveObjects())
+		{
+			if (gameObject.name == name)
+			{
+				foreach (Collider collider in gameObject.GetComponentsInChildren<Collider>())
+				{
+					if (collider.enabled)
+					{
+						return collider;
+					}
+				}
+			}
+		}
+		return null;
 	}
 
 	// One line for the object, then one for each component with its public values of simple types.
 	static void Show(string name)
 	{
-		List<GameObject> objects = Engine.Objects.Where(candidate => candidate.name == name).ToList();
-		GameObject gameObject = objects.FirstOrDefault(candidate => candidate.activeInHierarchy) ?? objects.FirstOrDefault();
+		List<GameObject> objects = new List<GameObject>();
+		foreach (GameObject candidate in Engine.Objects)
+		{
+			if (candidate.name == name)
+			{
+				objects.Add(candidate);
+			}
+		}
+		GameObject gameObject = objects.Find(candidate => candidate.activeInHierarchy);
+		if (gameObject == null && objects.Count > 0)
+		{
+			gameObject = objects[0];
+		}
 		if (gameObject == null)
 		{
 			Engine.Print("error: no object " + name);
@@ -194,10 +255,16 @@ public static class Host
 			{
 				// The name and tag belong to the object, not to each component.
 				if (member.DeclaringType == typeof(UnityEngine.Object) || member.DeclaringType == typeof(Component))
+				{
 					continue;
-				if (member is FieldInfo field && IsSimple(field.FieldType))
+				}
+				FieldInfo field = member as FieldInfo;
+				PropertyInfo property = member as PropertyInfo;
+				if (field != null && IsSimple(field.FieldType))
+				{
 					line += " " + field.Name + "=" + Format(field.GetValue(component));
-				else if (member is PropertyInfo property && property.CanRead && property.GetIndexParameters().Length == 0
+				}
+				else if (property != null && property.CanRead && property.GetIndexParameters().Length == 0
 					&& IsSimple(property.PropertyType))
 				{
 					try
@@ -221,21 +288,33 @@ public static class Host
 
 	static string Format(object value)
 	{
-		switch (value)
+		if (value == null)
 		{
-			case null:
-				return "null";
-			case float number:
-				// Adding zero turns -0 into 0.
-				return (number + 0f).ToString(CultureInfo.InvariantCulture);
-			case Vector2 vector:
-				return "(" + Format(vector.x) + ", " + Format(vector.y) + ")";
-			case Vector3 vector:
-				return "(" + Format(vector.x) + ", " + Format(vector.y) + ", " + Format(vector.z) + ")";
-			case Color color:
-				return "(" + Format(color.r) + ", " + Format(color.g) + ", " + Format(color.b) + ", " + Format(color.a) + ")";
-			default:
-				return value.ToString();
+			return "null";
+		}
+		else if (value is float)
+		{
+			// Adding zero turns -0 into 0.
+			return ((float)value + 0f).ToString(CultureInfo.InvariantCulture);
+		}
+		else if (value is Vector2)
+		{
+			Vector2 vector = (Vector2)value;
+			return "(" + Format(vector.x) + ", " + Format(vector.y) + ")";
+		}
+		else if (value is Vector3)
+		{
+			Vector3 vector = (Vector3)value;
+			return "(" + Format(vector.x) + ", " + Format(vector.y) + ", " + Format(vector.z) + ")";
+		}
+		else if (value is Color)
+		{
+			Color color = (Color)value;
+			return "(" + Format(color.r) + ", " + Format(color.g) + ", " + Format(color.b) + ", " + Format(color.a) + ")";
+		}
+		else
+		{
+			return value.ToString();
 		}
 	}
 }

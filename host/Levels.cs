@@ -13,7 +13,7 @@ static class Levels
 	const int TerrainLayer = 8;
 	const float ExitX = 400;
 
-	public static void Build(string levelName)
+	public static void BuildLevel(string levelName)
 	{
 		int number = levelName[levelName.Length - 1] - '0';
 
@@ -23,7 +23,9 @@ static class Levels
 		level.randomSeed = number;
 		level.levelTip = "Jump over the rocks and shoot the saucers before they shoot you.";
 		if (number % 2 == 0)
+		{
 			Place("StarDome", null, new Vector3(200, 0, 400), typeof(MeshRenderer));
+		}
 
 		GameObject ground = Place("Ground", null, new Vector3(200, -5, 0), typeof(MeshRenderer));
 		Box(ground, new Vector3(1400, 10, 40), false);
@@ -61,15 +63,15 @@ static class Levels
 	static void Vehicle()
 	{
 		GameObject vehicle = Place("Vehicle", null, new Vector3(0, 1, 0));
-		GameObject player = Tagged(global::Build.Node("Player", vehicle, typeof(PlayerControl), typeof(Rigidbody), typeof(MeshRenderer)), "Player");
+		GameObject player = Tagged(Build.Node("Player", vehicle, typeof(PlayerControl), typeof(Rigidbody), typeof(MeshRenderer)), "Player");
 		Box(player, new Vector3(3, 1, 1.5f), false);
-		global::Build.Node("Shot1Offset", player).transform.localPosition = new Vector3(1.8f, 0.6f, 0);
-		global::Build.Node("Shot2Offset", player).transform.localPosition = new Vector3(0.2f, 1.2f, 0);
+		Build.Node("Shot1Offset", player).transform.localPosition = new Vector3(1.8f, 0.6f, 0);
+		Build.Node("Shot2Offset", player).transform.localPosition = new Vector3(0.2f, 1.2f, 0);
 		for (int wheel = -1; wheel <= 1; wheel++)
 		{
 			Vector3 wheelPosition = new Vector3(wheel * 1.2f, -0.5f, 0);
-			global::Build.Node("WheelReverseRotate", player, typeof(WheelReverseRotate), typeof(MeshRenderer)).transform.localPosition = wheelPosition;
-			GameObject physicalWheel = Tagged(global::Build.Node("Wheel", player, typeof(WheelControl), typeof(Rigidbody)), "Wheel");
+			Build.Node("WheelReverseRotate", player, typeof(WheelReverseRotate), typeof(MeshRenderer)).transform.localPosition = wheelPosition;
+			GameObject physicalWheel = Tagged(Build.Node("Wheel", player, typeof(WheelControl), typeof(Rigidbody)), "Wheel");
 			physicalWheel.transform.localPosition = wheelPosition;
 			Sphere(physicalWheel, 0.5f, false);
 		}
@@ -81,7 +83,7 @@ static class Levels
 			Sensor(player, typeof(WheelJumpCollision), new Vector3(0, -0.9f, 0))
 		};
 		sensors[1].gameObject.tag = "MiddleWheel";
-		GameObject extra = global::Build.Node("PlayerColliderExtra", vehicle, typeof(PlayerColliderExtra), typeof(Rigidbody));
+		GameObject extra = Build.Node("PlayerColliderExtra", vehicle, typeof(PlayerColliderExtra), typeof(Rigidbody));
 		Kinematic(extra);
 		Box(extra, new Vector3(3, 1.5f, 1.5f), false);
 
@@ -93,14 +95,16 @@ static class Levels
 		foreach (GameObject part in new GameObject[] { vehicle, shield })
 		{
 			foreach (Collider collider in part.GetComponentsInChildren<Collider>(true))
+			{
 				collider.gameObject.layer = Host.PlayerLayer;
+			}
 		}
 	}
 
 	// A ground sensor: a small trigger sphere at a wheel, named after its script.
 	static Collider Sensor(GameObject player, Type script, Vector3 localPosition)
 	{
-		GameObject sensor = global::Build.Node(script.Name, player, script);
+		GameObject sensor = Build.Node(script.Name, player, script);
 		sensor.transform.localPosition = localPosition;
 		return Sphere(sensor, 0.6f, true);
 	}
@@ -110,13 +114,13 @@ static class Levels
 	{
 		GameObject ship = Place("DropShip", null, position, typeof(DropShipControl), typeof(Rigidbody), typeof(MeshRenderer));
 		Kinematic(ship);
-		global::Build.Node("DropShipDoor", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(3, 0, 0);
-		global::Build.Node("DropShipDoor2", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(-3, 0, 0);
-		global::Build.Node("LandingGear", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(0, -1, 0);
-		GameObject door = global::Build.Node("DoorCollider", ship);
+		Build.Node("DropShipDoor", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(3, 0, 0);
+		Build.Node("DropShipDoor2", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(-3, 0, 0);
+		Build.Node("LandingGear", ship, typeof(MeshRenderer)).transform.localPosition = new Vector3(0, -1, 0);
+		GameObject door = Build.Node("DoorCollider", ship);
 		door.transform.localPosition = new Vector3(3, 0, 0);
 		Box(door, new Vector3(0.5f, 3, 3), false);
-		GameObject shadow = global::Build.Node("LandingShadow", ship, typeof(MeshRenderer));
+		GameObject shadow = Build.Node("LandingShadow", ship, typeof(MeshRenderer));
 		shadow.transform.localPosition = new Vector3(0, -0.95f, 0);
 		Box(shadow, new Vector3(8, 0.1f, 4), false);
 	}
@@ -156,7 +160,7 @@ static class Levels
 		Rock("Rock3", typeof(Rock3Control), 170);
 		Rock("Rock4", typeof(Rock4Control), 190);
 		GameObject grenadeRocks = Place("GrenadeRockGroup", null, new Vector3(120, 0, 0));
-		Box(global::Build.Node("GrenadeRock", grenadeRocks, typeof(GrenadeRockControl), typeof(MeshRenderer)), new Vector3(2, 2, 2), false).transform.localPosition = new Vector3(0, 1, 0);
+		Box(Build.Node("GrenadeRock", grenadeRocks, typeof(GrenadeRockControl), typeof(MeshRenderer)), new Vector3(2, 2, 2), false).transform.localPosition = new Vector3(0, 1, 0);
 		Grenade("Grenade", grenadeRocks, new Vector3(124, 0.5f, 0), typeof(GrenadeRock2));
 		Grenade("Grenade1", null, new Vector3(140, 0.5f, 0), typeof(Grenade1Collision));
 		Grenade("Grenade3", null, new Vector3(160, 0.5f, 0), typeof(Grenade3Control));
@@ -177,10 +181,10 @@ static class Levels
 		beamControl.beamTimeOn = 2;
 		beamControl.beamTimeOff = 2;
 		beamControl.beamDelay = 1;
-		GameObject beam = Tagged(global::Build.Node("Particles", beamTurret, typeof(ParticleSystem)), "Destructive");
+		GameObject beam = Tagged(Build.Node("Particles", beamTurret, typeof(ParticleSystem)), "Destructive");
 		beam.transform.localPosition = new Vector3(0, -2.5f, 0);
 		Box(beam, new Vector3(1, 5, 1), true);
-		Box(Tagged(global::Build.Node("Collider", beamTurret), "GroundEnemy"), new Vector3(2, 2, 2), false);
+		Box(Tagged(Build.Node("Collider", beamTurret), "GroundEnemy"), new Vector3(2, 2, 2), false);
 
 		Box(Tagged(Place("Spikes", null, new Vector3(340, 0.25f, 0), typeof(MeshRenderer)), "Destructive"), new Vector3(2, 0.5f, 2), false);
 		Box(Place("LimitCollider", null, new Vector3(200, -40, 0), typeof(LimitColliderControl)), new Vector3(1400, 4, 40), true);
@@ -211,7 +215,9 @@ static class Levels
 		Kinematic(turret);
 		Box(turret, new Vector3(2, 1.5f, 2), false);
 		if (name == "Enemy4")
-			global::Build.Node("ShadowDecal", turretBase, typeof(ShadowDecal), typeof(MeshRenderer)).GetComponent<ShadowDecal>().groundMask = 1 << TerrainLayer;
+		{
+			Build.Node("ShadowDecal", turretBase, typeof(ShadowDecal), typeof(MeshRenderer)).GetComponent<ShadowDecal>().groundMask = 1 << TerrainLayer;
+		}
 	}
 
 	// A pickup named after its tag: a trigger with a spinning "Mesh" child.
@@ -219,7 +225,7 @@ static class Levels
 	{
 		GameObject pickup = Tagged(Place(tag, null, new Vector3(x, 1.5f, 0), typeof(Turbo), typeof(MeshRenderer)), tag);
 		Sphere(pickup, 1, true);
-		global::Build.Node("Mesh", pickup, typeof(MeshRenderer));
+		Build.Node("Mesh", pickup, typeof(MeshRenderer));
 	}
 
 	// Moving and falling blocks, the moving platform, teleporter rings, bubbles, sky, sun, sorting and
@@ -256,7 +262,7 @@ static class Levels
 		Kinematic(Place("TeleporterRotate", null, new Vector3(-14.15f, 3, 0), typeof(TeleporterRotate), typeof(Rigidbody), typeof(MeshRenderer)));
 		Kinematic(Place("TeleporterRotate2", null, new Vector3(ExitX + 4, 3, 0), typeof(TeleporterRotate2), typeof(Rigidbody), typeof(MeshRenderer)));
 		GameObject bubbles = Place("Bubbles", null, new Vector3(230, 0.5f, 0), typeof(Bubbles), typeof(MeshRenderer));
-		global::Build.Node("Bubbles", bubbles, typeof(ParticleSystem));
+		Build.Node("Bubbles", bubbles, typeof(ParticleSystem));
 		Place("SkyMove", null, new Vector3(200, 0, 300), typeof(SkyMove)).GetComponent<SkyMove>().rotateTime = 240;
 		Place("SunParticles", null, new Vector3(200, 60, 300), typeof(SunParticles), typeof(ParticleSystem));
 		Place("ShadowSpriteSort", null, new Vector3(0, 0.05f, 0), typeof(ShadowSpriteSort), typeof(MeshRenderer));
@@ -286,7 +292,7 @@ static class Levels
 	// A new object at a world position.
 	static GameObject Place(string name, GameObject parent, Vector3 position, params Type[] components)
 	{
-		GameObject node = global::Build.Node(name, parent, components);
+		GameObject node = Build.Node(name, parent, components);
 		node.transform.position = position;
 		return node;
 	}

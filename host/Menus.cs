@@ -88,7 +88,9 @@ static class Menus
 		Build.Node("HelpPlayBack", helpPlayButton, typeof(UISprite));
 		Build.Node("HelpPlayIcon", helpPlayButton, typeof(UISprite));
 		for (int page = 1; page <= 5; page++)
+		{
 			Build.Node("Panel" + page, null);
+		}
 		Build.Node("Enemy1Simple", null, typeof(Enemy1Simple));
 		Build.Node("Enemy2Simple", null, typeof(Enemy2Simple));
 		Build.Node("Enemy3Simple", null, typeof(Enemy3Simple));
@@ -103,7 +105,9 @@ static class Menus
 		Build.Node("MenuPlanets", null, typeof(MenuPlanetsControl));
 		GameObject layout = Build.Node("LevelsInit", null, typeof(LevelsInit));
 		foreach (string planet in Planets)
+		{
 			Icon("Menu" + planet, layout);
+		}
 		ExitButton();
 	}
 
@@ -113,7 +117,9 @@ static class Menus
 		Build.Node("MenuLevels", null, typeof(MenuLevelsControl));
 		GameObject layout = Build.Node("LevelsInit", null, typeof(LevelsInit));
 		for (int level = 1; level <= 9; level++)
+		{
 			Icon(group + "-" + level, layout);
+		}
 		ExitButton();
 	}
 

@@ -41,10 +41,12 @@ static class Prefabs
 		Engine.RegisterPrefab("Shot1", Shot1);
 		Engine.RegisterPrefab("Shot2", Shot2);
 		foreach (string name in Explosions)
+		{
 			Engine.RegisterPrefab(name, () => Explosion(name));
+		}
 	}
 
-	// Everything the persistent scripts keep a reference to (INVENTORY 3.2). CacheControl sits on the root, so its
+	// Everything the persistent scripts keep a reference to. CacheControl sits on the root, so its
 	// Awake runs first and the pooled objects it makes find the holders below.
 	static GameObject CacheHolder()
 	{
@@ -75,7 +77,9 @@ static class Prefabs
 	static void Audio(GameObject holder, int count)
 	{
 		for (int index = 0; index < count; index++)
+		{
 			holder.AddComponent<AudioSource>();
+		}
 	}
 
 	// The in-game UI: every name GameControl and MenuGameControl find, GameMenu and LevelRestartMenu as direct children.
@@ -201,7 +205,9 @@ static class Prefabs
 		explosion.tag = "Exclude";
 		Build.Node("ExplosionCollider", explosion, typeof(BoxCollider)).tag = "Exclude2";
 		if (name == "PlayerExplosion")
+		{
 			Build.Node("ExplosionParticles", explosion, typeof(ParticleSystem)).tag = "Exclude";
+		}
 		for (int index = 0; index < PieceOffsets.Length; index++)
 		{
 			GameObject piece = Build.Node("Piece" + (index + 1), explosion, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody));
