@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 namespace MadLevelManager
@@ -37,17 +36,22 @@ namespace MadLevelManager
 			{
 				if (entries == null)
 				{
-					entries = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "levels.txt"))
-						.Select(line => line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
-						.Where(columns => columns.Length > 0 && !columns[0].StartsWith("#"))
-						.Select(columns => new Entry
+					List<Entry> read = new List<Entry>();
+					foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "levels.txt")))
+					{
+						string[] columns = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+						if (columns.Length > 0 && !columns[0].StartsWith("#"))
 						{
-							name = columns[0],
-							type = Enum.Parse<Type>(columns[1]),
-							group = columns[2],
-							startsLocked = columns.Length > 3 && columns[3] == "locked"
-						})
-						.ToList();
+							read.Add(new Entry
+							{
+								name = columns[0],
+								type = Enum.Parse<Type>(columns[1]),
+								group = columns[2],
+								startsLocked = columns.Length > 3 && columns[3] == "locked"
+							});
+						}
+					}
+					entries = read;
 				}
 				return entries;
 			}
@@ -63,7 +67,11 @@ namespace MadLevelManager
 		/// </summary>
 		public static string currentLevelName
 		{
-			get { return Find(Application.loadedLevelName)?.name; }
+			get
+			{
+				Entry entry = Find(Application.loadedLevelName);
+				return entry == null ? null : entry.name;
+			}
 		}
 
 		/// <summary>
@@ -71,7 +79,11 @@ namespace MadLevelManager
 		/// </summary>
 		public static string currentGroupName
 		{
-			get { return Find(Application.loadedLevelName)?.group; }
+			get
+			{
+				Entry entry = Find(Application.loadedLevelName);
+				return entry == null ? null : entry.group;
+			}
 		}
 
 		public static void LoadLevelByName(string levelName)

@@ -1,15 +1,14 @@
 // Small working replacement of Mad Level Manager's MadLevelProfile: completed, locked and boolean properties per entry, kept in one PlayerPrefs string.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace MadLevelManager
 {
 	/// <summary>
 	/// Nothing is kept in memory: every call reads and writes the PlayerPrefs key, so a reset or reloaded
-	/// PlayerPrefs is seen at once. The key holds "NAME/FIELD:1" or ":0" items separated by ','; FIELD is
-	/// "completed", "locked" or "property/PROPERTY". A missing item has its default (locked from the configuration).
+	/// PlayerPrefs is seen at once. The key holds "NAME/FIELD:1" and "NAME/FIELD:0" items separated by ','; FIELD is one of
+	/// "completed", "locked" and "property/PROPERTY". A missing item has its default (locked from the configuration).
 	/// </summary>
 	public static class MadLevelProfile
 	{
@@ -80,7 +79,12 @@ namespace MadLevelManager
 		{
 			Dictionary<string, bool> values = Load();
 			values[field] = value;
-			PlayerPrefs.SetString(Key, string.Join(",", values.Select(pair => pair.Key + ":" + (pair.Value ? "1" : "0"))));
+			List<string> items = new List<string>();
+			foreach (KeyValuePair<string, bool> pair in values)
+			{
+				items.Add(pair.Key + ":" + (pair.Value ? "1" : "0"));
+			}
+			PlayerPrefs.SetString(Key, string.Join(",", items));
 		}
 	}
 }

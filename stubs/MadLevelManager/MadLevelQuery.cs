@@ -1,6 +1,4 @@
 // Small working replacement of Mad Level Manager's MadLevelQuery: counts a group's entries of one type whose boolean property is set.
-using System.Linq;
-
 namespace MadLevelManager
 {
 	public class MadLevelQuery
@@ -38,8 +36,16 @@ namespace MadLevelManager
 
 			public int CountEnabled()
 			{
-				return MadLevel.Entries.Count(entry => entry.group == query.groupName && entry.type == query.levelType
-					&& MadLevelProfile.GetLevelBoolean(entry.name, propertyName));
+				int count = 0;
+				foreach (MadLevel.Entry entry in MadLevel.Entries)
+				{
+					if (entry.group == query.groupName && entry.type == query.levelType
+						&& MadLevelProfile.GetLevelBoolean(entry.name, propertyName))
+					{
+						count++;
+					}
+				}
+				return count;
 			}
 		}
 	}

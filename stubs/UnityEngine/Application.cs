@@ -64,7 +64,12 @@ namespace UnityEngine
 			{
 				return Engine.LoadPrefab(path);
 			}
-			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+			string directory = Path.GetDirectoryName(path);
+			if (directory == null)
+			{
+				directory = "";
+			}
+			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", directory);
 			string fileName = Path.GetFileName(path);
 			if (!Directory.Exists(folder) || Directory.GetFiles(folder, fileName + ".*").Length == 0)
 			{

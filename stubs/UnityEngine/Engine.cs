@@ -40,7 +40,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly Dictionary<long, Touch> contacts = new Dictionary<long, Touch>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		internal static string[] layerNames = NewLayerTable();
 		/// <summary>For each layer, the layers (as bits) whose colliders it does not meet.</summary>
 		internal static int[] ignoredLayers = new int[32];
@@ -248,9 +248,9 @@ namespace UnityEngine
 			{
 				foreach (Component component in gameObject.components)
 				{
-					if (component is MonoBehaviour behaviour)
+					if (component is MonoBehaviour)
 					{
-						behaviours.Add(behaviour);
+						behaviours.Add((MonoBehaviour)component);
 					}
 				}
 			}
@@ -394,9 +394,9 @@ namespace UnityEngine
 				}
 				foreach (Component component in target.components.ToArray())
 				{
-					if (component is MonoBehaviour behaviour && !behaviour.destroyed)
+					if (component is MonoBehaviour && !component.destroyed)
 					{
-						Send(behaviour, message, message == "OnCollisionEnter" ? new Collision(other) : other);
+						Send((MonoBehaviour)component, message, message == "OnCollisionEnter" ? new Collision(other) : other);
 					}
 				}
 			}
@@ -454,9 +454,9 @@ namespace UnityEngine
 					renderer.wasVisible = visible;
 					foreach (Component component in gameObject.components.ToArray())
 					{
-						if (component is MonoBehaviour behaviour && !behaviour.destroyed)
+						if (component is MonoBehaviour && !component.destroyed)
 						{
-							Send(behaviour, visible ? "OnBecameVisible" : "OnBecameInvisible");
+							Send((MonoBehaviour)component, visible ? "OnBecameVisible" : "OnBecameInvisible");
 						}
 					}
 				}
@@ -499,11 +499,13 @@ namespace UnityEngine
 		/// <summary>The registered prefab for a path, built once as an asset; null when none is registered.</summary>
 		internal static GameObject LoadPrefab(string path)
 		{
-			if (prefabs.TryGetValue(path, out GameObject prefab))
+			GameObject prefab;
+			if (prefabs.TryGetValue(path, out prefab))
 			{
 				return prefab;
 			}
-			if (!prefabBuilders.TryGetValue(path, out Func<GameObject> builder))
+			Func<GameObject> builder;
+			if (!prefabBuilders.TryGetValue(path, out builder))
 			{
 				return null;
 			}
@@ -553,10 +555,14 @@ namespace UnityEngine
 						Send((MonoBehaviour)component, "Awake");
 					}
 				}
-				if (component is MonoBehaviour behaviour && behaviour.isEnabled && !behaviour.enableSent && !behaviour.destroyed && gameObject.activeInHierarchy)
+				if (component is MonoBehaviour)
 				{
-					behaviour.enableSent = true;
-					Send(behaviour, "OnEnable");
+					MonoBehaviour behaviour = (MonoBehaviour)component;
+					if (behaviour.isEnabled && !behaviour.enableSent && !behaviour.destroyed && gameObject.activeInHierarchy)
+					{
+						behaviour.enableSent = true;
+						Send(behaviour, "OnEnable");
+					}
 				}
 			}
 			foreach (Transform child in gameObject.transform.children.ToArray())
@@ -573,10 +579,14 @@ namespace UnityEngine
 		{
 			foreach (Component component in gameObject.components.ToArray())
 			{
-				if (component is MonoBehaviour behaviour && behaviour.enableSent && !behaviour.destroyed)
+				if (component is MonoBehaviour)
 				{
-					behaviour.enableSent = false;
-					Send(behaviour, "OnDisable");
+					MonoBehaviour behaviour = (MonoBehaviour)component;
+					if (behaviour.enableSent && !behaviour.destroyed)
+					{
+						behaviour.enableSent = false;
+						Send(behaviour, "OnDisable");
+					}
 				}
 			}
 			foreach (Transform child in gameObject.transform.children.ToArray())
@@ -601,10 +611,14 @@ namespace UnityEngine
 		/// <summary>Sends OnEnable or OnDisable after a behaviour's enabled flag changed.</summary>
 		internal static void SendEnable(Behaviour behaviour, bool enabled)
 		{
-			if (behaviour is MonoBehaviour script && script.enableSent != enabled)
+			if (behaviour is MonoBehaviour)
 			{
-				script.enableSent = enabled;
-				Send(script, enabled ? "OnEnable" : "OnDisable");
+				MonoBehaviour script = (MonoBehaviour)behaviour;
+				if (script.enableSent != enabled)
+				{
+					script.enableSent = enabled;
+					Send(script, enabled ? "OnEnable" : "OnDisable");
+				}
 			}
 		}
 
@@ -612,7 +626,14 @@ namespace UnityEngine
 		internal static bool Send(MonoBehaviour behaviour, string name, object argument = null)
 		{
 			Type type = behaviour.GetType();
-			if (!methods.TryGetValue((type, name), out MethodInfo method))
+			Dictionary<string, MethodInfo> typeMethods;
+			if (!methods.TryGetValue(type, out typeMethods))
+			{
+				typeMethods = new Dictionary<string, MethodInfo>();
+				methods[type] = typeMethods;
+			}
+			MethodInfo method;
+			if (!typeMethods.TryGetValue(name, out method))
 			{
 				for (Type current = type; current != null && method == null; current = current.BaseType)
 				{
@@ -625,7 +646,7 @@ namespace UnityEngine
 						}
 					}
 				}
-				methods[(type, name)] = method;
+				typeMethods[name] = method;
 			}
 			if (method == null)
 			{
@@ -651,8 +672,9 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if (target is GameObject gameObject)
+			if (target is GameObject)
 			{
+				GameObject gameObject = (GameObject)target;
 				if (notify && gameObject.activeInHierarchy)
 				{
 					Sleep(gameObject);
@@ -660,12 +682,17 @@ namespace UnityEngine
 				MarkDestroyed(gameObject);
 				gameObject.transform.Attach(null);
 			}
-			else if (target is Component component)
+			else if (target is Component)
 			{
-				if (notify && component is MonoBehaviour behaviour && behaviour.enableSent)
+				Component component = (Component)target;
+				if (notify && component is MonoBehaviour)
 				{
-					behaviour.enableSent = false;
-					Send(behaviour, "OnDisable");
+					MonoBehaviour behaviour = (MonoBehaviour)component;
+					if (behaviour.enableSent)
+					{
+						behaviour.enableSent = false;
+						Send(behaviour, "OnDisable");
+					}
 				}
 				component.destroyed = true;
 				component.owner.components.Remove(component);
@@ -692,7 +719,7 @@ namespace UnityEngine
 		/// <summary>Instantiate: copies the hierarchy into the loaded scene, re-points references into it, then wakes the copy.</summary>
 		internal static Object Clone(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(source, null, copies);
 			root.objectName = source.objectName + "(Clone)";
@@ -753,12 +780,15 @@ namespace UnityEngine
 		/// <summary>A reference into the copied hierarchy becomes its copy; arrays are copied element by element.</summary>
 		static object Remap(object value, Dictionary<Object, Object> copies)
 		{
-			if (value is Object engineObject)
+			if (value is Object)
 			{
-				return copies.TryGetValue(engineObject, out Object copy) ? copy : value;
+				Object engineObject = (Object)value;
+				Object copy;
+				return copies.TryGetValue(engineObject, out copy) ? copy : value;
 			}
-			if (value is Array array)
+			if (value is Array)
 			{
+				Array array = (Array)value;
 				Array copy = (Array)array.Clone();
 				if (!array.GetType().GetElementType().IsValueType)
 				{

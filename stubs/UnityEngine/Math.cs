@@ -94,7 +94,12 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			return other is Vector3 vector && x == vector.x && y == vector.y && z == vector.z;
+			if (!(other is Vector3))
+			{
+				return false;
+			}
+			Vector3 vector = (Vector3)other;
+			return x == vector.x && y == vector.y && z == vector.z;
 		}
 
 		public override int GetHashCode()

@@ -12,12 +12,12 @@ namespace UnityEngine
 
 		public string name
 		{
-			get { return this is Component component ? component.gameObject.objectName : objectName; }
+			get { return this is Component ? ((Component)this).gameObject.objectName : objectName; }
 			set
 			{
-				if (this is Component component)
+				if (this is Component)
 				{
-					component.gameObject.objectName = value;
+					((Component)this).gameObject.objectName = value;
 				}
 				else
 				{
@@ -45,7 +45,7 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			return other is Object value ? this == value : other == null && destroyed;
+			return other is Object ? this == (Object)other : other == null && destroyed;
 		}
 
 		public override int GetHashCode()
@@ -72,7 +72,7 @@ namespace UnityEngine
 		/// <summary>Keeps the object's hierarchy across scene loads.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject gameObject = target as GameObject ?? ((Component)target).gameObject;
+			GameObject gameObject = target is GameObject ? (GameObject)target : ((Component)target).gameObject;
 			gameObject.kept = true;
 		}
 	}
@@ -177,9 +177,9 @@ namespace UnityEngine
 			List<T> found = new List<T>();
 			foreach (Component component in components)
 			{
-				if (component is T match)
+				if (component is T)
 				{
-					found.Add(match);
+					found.Add((T)component);
 				}
 			}
 			return found.ToArray();
@@ -213,9 +213,9 @@ namespace UnityEngine
 			{
 				foreach (Component component in current.gameObject.components.ToArray())
 				{
-					if (component is MonoBehaviour behaviour && !behaviour.destroyed)
+					if (component is MonoBehaviour && !component.destroyed)
 					{
-						Engine.Send(behaviour, method, value);
+						Engine.Send((MonoBehaviour)component, method, value);
 					}
 				}
 			}
