@@ -38,7 +38,9 @@ public class ActionTests
 		foreach (string line in printed.Split('\n'))
 		{
 			if (line.Trim() == "[sound] Sounds#" + sound)
+			{
 				count++;
+			}
 		}
 		return count;
 	}
@@ -49,7 +51,9 @@ public class ActionTests
 		foreach (GameObject candidate in Engine.Objects)
 		{
 			if (candidate.name == name && candidate.GetComponent<Collider>().enabled)
+			{
 				return candidate.GetComponent<Rigidbody>();
+			}
 		}
 		return null;
 	}
@@ -61,7 +65,9 @@ public class ActionTests
 		foreach (GameObject candidate in Engine.Objects)
 		{
 			if (candidate.name == name && candidate.GetComponent<Collider>().enabled)
+			{
 				count++;
+			}
 		}
 		return count;
 	}
@@ -77,7 +83,9 @@ public class ActionTests
 	static void WaitWhileOn(Driver driver, Collider collider)
 	{
 		for (int frame = 0; frame < 600 && collider.enabled; frame++)
+		{
 			driver.Run("wait 0.0167");
+		}
 	}
 
 	// PressRight drives and spins the wheels and the vehicle rolls on; PressJump jumps (sound 1), the vehicle lands
@@ -146,7 +154,9 @@ public class ActionTests
 			Place(driver, 420);
 			string printed = "";
 			for (int volley = 0; volley < 8; volley++)
+			{
 				printed += driver.Run("tap PressFire", "wait 0.6", "tap ReleaseFire", "wait 0.05");
+			}
 			Assert.Equal(8, Played(printed, 0));
 			driver.Run("wait 1");
 			Assert.Equal(4, Cache.playerShot1Pool.Count);
@@ -167,7 +177,9 @@ public class ActionTests
 			string printed = driver.Run("tap PressFire", "wait 0.05", "touch Shot1(Clone) Rigid", "wait 0.05");
 			int explosions = 0;
 			foreach (int sound in ExplosionSounds)
+			{
 				explosions += Played(printed, sound);
+			}
 			Assert.Equal(1, explosions);
 			Assert.Equal(0, zone.enemy1Count);
 			Assert.Equal(10, cache.enemy1Pool.Count);
@@ -175,7 +187,9 @@ public class ActionTests
 			foreach (GameObject candidate in Engine.Objects)
 			{
 				if (candidate.name == "Enemy1Explosion(Clone)(Clone)" && candidate.transform.Find("Piece1").GetComponent<Renderer>().enabled)
+				{
 					debris = true;
+				}
 			}
 			Assert.True(debris);
 		}
@@ -254,7 +268,9 @@ public class ActionTests
 			Assert.Contains(true, beamStates);
 			Assert.Contains(false, beamStates);
 			for (int index = 0; index < movers.Length; index++)
+			{
 				Assert.NotEqual(start[index], movers[index].position);
+			}
 			Assert.True(movers[2].position.y < start[2].y, "the falling block drops");
 			Transform platform = GameObject.Find("PlatformGroundMove").transform;
 			Vector3 platformStart = platform.position;
@@ -343,12 +359,16 @@ public class ActionTests
 			foreach (GameObject candidate in Engine.Objects)
 			{
 				if (candidate.tag == "Explosions" && candidate.activeInHierarchy && candidate.GetComponent<Collider>().enabled)
+				{
 					debris.Add(candidate);
+				}
 			}
 			Assert.NotEmpty(debris);
 			driver.Run("wait 1.5");
 			foreach (GameObject piece in debris)
+			{
 				Assert.False(piece.activeSelf);
+			}
 		}
 	}
 
@@ -372,7 +392,9 @@ public class ActionTests
 			foreach (GameObject candidate in Engine.Objects)
 			{
 				if (candidate.name == "FPSText")
+				{
 					fps = candidate;
+				}
 			}
 			Assert.False(fps.activeSelf);
 			Assert.Equal("", fps.GetComponent<UILabel>().text);
@@ -437,7 +459,9 @@ public class ActionTests
 			foreach (GameObject candidate in Engine.Objects)
 			{
 				if (candidate.name == "Rock4Explosion(Clone)(Clone)")
+				{
 					ring.Add(candidate.transform.Find("Piece1"));
+				}
 			}
 			Assert.Equal(6, ring.Count);
 			List<int> slots = new List<int>();
@@ -451,7 +475,9 @@ public class ActionTests
 					for (int slot = 0; slot < ring.Count; slot++)
 					{
 						if (ring[slot].gameObject.activeInHierarchy && ring[slot].GetComponent<Collider>().enabled)
+						{
 							used.Add(slot);
+						}
 					}
 					Assert.Single(used);
 					slots.Add(used[0]);
@@ -519,7 +545,9 @@ public class ActionTests
 				}
 				counts = now;
 				if (zone.meteorCount > meteors)
+				{
 					meteorSpawns += zone.meteorCount - meteors;
+				}
 				meteors = zone.meteorCount;
 			}
 			Assert.Equal(new[] { 0, 1, 2, 3, 0, 1, 2, 3 }, order);

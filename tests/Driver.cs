@@ -31,7 +31,9 @@ public sealed class Driver : IDisposable
 	{
 		int start = output.GetStringBuilder().Length;
 		foreach (string command in commands)
+		{
 			Host.Run(command);
+		}
 		string printed = output.ToString().Substring(start);
 		// A script's exception is logged by the engine and the game goes on; a test fails on it, and on a
 		// command that found no receiver.
@@ -57,7 +59,9 @@ public sealed class Driver : IDisposable
 	public void WaitForControl()
 	{
 		for (int frame = 0; frame < 1800 && Game.gameState != 3; frame++)
+		{
 			Run("wait 0.0167");
+		}
 		Assert.Equal(3, Game.gameState);
 	}
 
@@ -70,6 +74,8 @@ public sealed class Driver : IDisposable
 	{
 		Engine.Output = Console.Out;
 		if (Directory.Exists(DataDirectory))
+		{
 			Directory.Delete(DataDirectory, true);
+		}
 	}
 }

@@ -1,10 +1,9 @@
-using System.Linq;
 using MadLevelManager;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 16-20: a level's start, HUD and fuel, destruction, pause, completion and sound, driven through the host.
+/// A level's start, HUD and fuel, destruction, pause, completion and sound, driven through the host.
 /// </summary>
 public class LevelFlowTests
 {
@@ -13,13 +12,23 @@ public class LevelFlowTests
 	{
 		driver.Run("wait 1", "tap StartButtonPressed", "wait 0.5", "icon " + planetMenu, "wait 0.5", "icon " + level);
 		for (int frame = 0; frame < 60 && Application.loadedLevelName != level; frame++)
+		{
 			driver.Run("wait 0.0167");
+		}
 		return GameObject.Find("LevelHolder").GetComponent<LevelControl>();
 	}
 
 	static int Count(string printed, string line)
 	{
-		return printed.Split('\n').Count(each => each == line);
+		int count = 0;
+		foreach (string each in printed.Split('\n'))
+		{
+			if (each == line)
+			{
+				count++;
+			}
+		}
+		return count;
 	}
 
 	static T Find<T>(string name) where T : Component
@@ -50,7 +59,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 9: the drop ship landing shows the name, logs "Started", lights the day and hands over control with the level's fuel.
+	// The drop ship landing shows the name, logs "Started", lights the day and hands over control with the level's fuel.
 	[Fact]
 	public void LevelStartLandsTheVehicleWithTheLevelsFuel()
 	{
@@ -70,7 +79,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 9: the teleport intro and the station intro beam the vehicle in at night or day and then give control.
+	// The teleport intro and the station intro beam the vehicle in at night or day and then give control.
 	[Fact]
 	public void TeleportAndStationIntrosGiveControl()
 	{
@@ -90,7 +99,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 16: the bar and icon follow the distance, fuel drains 1/s, a quarter left flashes and warns once, empty destroys once.
+	// The progress bar and vehicle icon follow the distance, fuel drains 1/s, a quarter left flashes and warns once, empty destroys once.
 	[Fact]
 	public void FuelDrainsWarnsAndEmptyTankDestroysOnce()
 	{
@@ -117,7 +126,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 17: a hazard destroys the vehicle, the level-over menu comes 1.5 s later, restart gives control at once, exit leaves.
+	// A hazard destroys the vehicle, the level-over menu comes 1.5 s later, restart gives control at once, exit leaves.
 	[Fact]
 	public void DestructionOpensTheLevelOverMenu()
 	{
@@ -140,7 +149,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 17: an enemy shot and a destructive trigger (the missile) destroy the vehicle too.
+	// Besides hazards, an enemy shot and a destructive trigger (the missile) destroy the vehicle.
 	[Fact]
 	public void EnemyShotAndMissileDestroyTheVehicle()
 	{
@@ -151,7 +160,14 @@ public class LevelFlowTests
 			for (int frame = 0; frame < 600 && shot == null; frame++)
 			{
 				driver.Run("wait 0.0167");
-				shot = Engine.Objects.FirstOrDefault(each => each.activeInHierarchy && each.tag == "EnemyShot" && each.GetComponent<Collider>().enabled);
+				foreach (GameObject each in Engine.Objects)
+				{
+					if (each.activeInHierarchy && each.tag == "EnemyShot" && each.GetComponent<Collider>().enabled)
+					{
+						shot = each;
+						break;
+					}
+				}
 			}
 			Assert.Contains("[sound] Sounds#12", driver.Run("touch Player " + shot.name, "wait 0.05"));
 			Assert.Equal(4, Driver.Game.gameState);
@@ -162,7 +178,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 18: Escape freezes time under the game menu, continue resumes, PausePress toggles time, exit leaves.
+	// Escape freezes time under the game menu, continue resumes, PausePress toggles time, exit leaves.
 	[Fact]
 	public void PauseFreezesTimeUntilContinue()
 	{
@@ -189,7 +205,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 18 and 9: a restart skips the landing and resets the HUD; after an exit the level lands again.
+	// A restart skips the landing and resets the HUD; after an exit the level lands again.
 	[Fact]
 	public void RestartSkipsTheLandingOnlyAfterARestart()
 	{
@@ -209,7 +225,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 19: the exit teleport completes the level, saves it and loads the next level 3 s later.
+	// The exit teleport completes the level, saves it and loads the next level 3 s later.
 	[Fact]
 	public void ExitTeleportCompletesAndLoadsTheNextLevel()
 	{
@@ -225,7 +241,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 19: the ace medal comes only when the level is finished within its aceTime.
+	// The ace medal comes only when the level is finished within its aceTime.
 	[Fact]
 	public void AceMedalOnlyWithinAceTime()
 	{
@@ -245,14 +261,16 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 19: the ninth medal gives the planet's medal; the first MARS-9 finish unlocks NEPTUNE and returns to MenuPlanets.
+	// The ninth medal gives the planet's medal; the first MARS-9 finish unlocks NEPTUNE and returns to MenuPlanets.
 	[Fact]
 	public void NinthMedalAndFirstPlanetFinishUnlockNeptune()
 	{
 		using (Driver driver = new Driver())
 		{
 			for (int level = 1; level <= 7; level++)
+			{
 				MadLevelProfile.SetLevelBoolean("MARS-" + level, "medal1", true);
+			}
 			MadLevelProfile.Save();
 			driver.Start();
 			driver.EnterLevel("MenuMars", "MARS-8");
@@ -271,14 +289,16 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 19: a planet already finished unlocks nothing; a new one unlocks the next locked planet in order.
+	// A planet already finished unlocks nothing; a new one unlocks the next locked planet in order.
 	[Fact]
 	public void UnlockFollowsTheOrderOnlyOnAFirstFinish()
 	{
 		using (Driver driver = new Driver())
 		{
 			foreach (string planet in new[] { "MenuNeptune", "MenuSaturn", "MenuUranus" })
+			{
 				MadLevelProfile.SetLocked(planet, false);
+			}
 			MadLevelProfile.SetCompleted("MenuMars", true);
 			MadLevelProfile.Save();
 			driver.Start();
@@ -295,7 +315,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 20: with sound off no effect plays, while the songs still follow each other from level to level.
+	// With sound off no effect plays, while the songs still follow each other from level to level.
 	[Fact]
 	public void SoundOffMutesEffectsAndSongsFollowEachOther()
 	{
@@ -312,7 +332,7 @@ public class LevelFlowTests
 		}
 	}
 
-	// Job 20: two saucer beams share one beam sound, which fades out and stops only after the last beam ends.
+	// Two saucer beams share one beam sound, which fades out and stops only after the last beam ends.
 	[Fact]
 	public void BeamSoundIsSharedAndFadesAfterTheLastBeam()
 	{
@@ -330,16 +350,28 @@ public class LevelFlowTests
 			for (int frame = 0; frame < 600; frame++)
 			{
 				string printed = driver.Run("wait 0.0167");
-				int beams = Engine.Objects.Select(each => each.GetComponent<Enemy7Control>()).Count(saucer => saucer != null && saucer.state == 4);
+				int beams = 0;
+				foreach (GameObject each in Engine.Objects)
+				{
+					Enemy7Control saucer = each.GetComponent<Enemy7Control>();
+					if (saucer != null && saucer.state == 4)
+					{
+						beams++;
+					}
+				}
 				if (beams > 0)
+				{
 					Assert.True(beamSound.isPlaying);
+				}
 				if (previous > 0 && beams > previous)
 				{
 					overlaps++;
 					Assert.DoesNotContain("Sounds#18", printed);
 				}
 				if (previous > beams && beams > 0)
+				{
 					Assert.Equal(0.75f, beamSound.volume);
+				}
 				if (previous > 0 && beams == 0)
 				{
 					fades++;

@@ -1,11 +1,11 @@
-using System.Linq;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using MadLevelManager;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 8 (start-up and menus) and the rules they rest on, driven through the host as the start command does.
+/// Start-up, the main, settings, about, help, planet and level menus, and the rules they rest on, driven through the host as the start command does.
 /// </summary>
 public class MenuTests
 {
@@ -104,7 +104,11 @@ public class MenuTests
 		{
 			driver.Run("wait 1", "tap HelpButtonPressed", "wait 0.5");
 			string[] flyers = { "Enemy1Simple", "Enemy2Simple", "Enemy3Simple", "Enemy7Simple" };
-			Vector3[] start = flyers.Select(name => GameObject.Find(name).transform.position).ToArray();
+			Vector3[] start = new Vector3[flyers.Length];
+			for (int index = 0; index < flyers.Length; index++)
+			{
+				start[index] = GameObject.Find(flyers[index]).transform.position;
+			}
 			Transform cameraHolder = GameObject.Find("CameraHolder").transform;
 			driver.Run("tap HelpNextPress", "wait 1");
 			Assert.Equal("", Shown("Panel1", "Panel2"));
@@ -114,7 +118,10 @@ public class MenuTests
 			driver.Run("tap HelpNextPress", "wait 1.6", "tap HelpNextPress", "wait 1.6", "tap HelpNextPress", "wait 1.6");
 			Assert.Equal(157f, cameraHolder.position.x, 3);
 			Assert.Equal("Panel5", Shown("Panel4", "Panel5"));
-			Assert.All(flyers.Select((name, index) => GameObject.Find(name).transform.position != start[index]), moved => Assert.True(moved));
+			for (int index = 0; index < flyers.Length; index++)
+			{
+				Assert.True(GameObject.Find(flyers[index]).transform.position != start[index]);
+			}
 			Assert.Contains("[scene] MenuMain", driver.Run("tap HelpNextPress", "wait 0.1"));
 		}
 	}
@@ -237,13 +244,26 @@ public class MenuTests
 	// The scenes loaded, in order, from printed lines.
 	static string[] Scenes(string printed)
 	{
-		return Regex.Matches(printed, @"^\[scene\] (\S+)", RegexOptions.Multiline).Select(match => match.Groups[1].Value).ToArray();
+		List<string> scenes = new List<string>();
+		foreach (Match match in Regex.Matches(printed, @"^\[scene\] (\S+)", RegexOptions.Multiline))
+		{
+			scenes.Add(match.Groups[1].Value);
+		}
+		return scenes.ToArray();
 	}
 
 	// The names of the given objects that are active, separated by spaces.
 	static string Shown(params string[] names)
 	{
-		return string.Join(" ", names.Where(name => GameObject.Find(name) != null));
+		List<string> shown = new List<string>();
+		foreach (string name in names)
+		{
+			if (GameObject.Find(name) != null)
+			{
+				shown.Add(name);
+			}
+		}
+		return string.Join(" ", shown.ToArray());
 	}
 
 	static string SettingsShown()
@@ -253,7 +273,7 @@ public class MenuTests
 
 	static int[] StoredSettings()
 	{
-		return new[] { "sound", "music", "song", "quality" }.Select(key => PlayerPrefs.GetInt(key, -1)).ToArray();
+		return new int[] { PlayerPrefs.GetInt("sound", -1), PlayerPrefs.GetInt("music", -1), PlayerPrefs.GetInt("song", -1), PlayerPrefs.GetInt("quality", -1) };
 	}
 
 	static AudioSource MenuMusic()
