@@ -85,7 +85,8 @@ static class Levels
 		sensors[1].gameObject.tag = "MiddleWheel";
 		GameObject extra = Build.Node("PlayerColliderExtra", vehicle, typeof(PlayerColliderExtra), typeof(Rigidbody));
 		Kinematic(extra);
-		Box(extra, new Vector3(3, 1.5f, 1.5f), false);
+		// Within the body's box: a shot or meteor that reaches it reaches the body too.
+		Box(extra, new Vector3(2.8f, 0.8f, 1.4f), false);
 
 		GameObject shield = Tagged(Place("PlayerShield", null, new Vector3(0, 6, 0), typeof(PlayerShield), typeof(Rigidbody), typeof(MeshRenderer)), "Shield");
 		Kinematic(shield);
