@@ -216,8 +216,8 @@ namespace UnityEngine
 		/// <summary>Whether two boxes overlap or touch.</summary>
 		internal static bool Meet(Bounds first, Bounds second)
 		{
-			float[] gaps = Overlaps(first, second);
-			return gaps[0] >= -Touching && gaps[1] >= -Touching && gaps[2] >= -Touching;
+			float[] overlaps = Overlaps(first, second);
+			return overlaps[0] >= -Touching && overlaps[1] >= -Touching && overlaps[2] >= -Touching;
 		}
 
 		/// <summary>How far two boxes overlap along x, y and z (negative: the gap between them).</summary>
