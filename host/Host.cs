@@ -14,9 +14,10 @@ public static class Host
 {
 	// 60 frames a second of game time.
 	const float FrameTime = 1f / 60f;
-	// The layers of the vehicle rig and of the player's shots.
+	// The layers of the vehicle rig, of the player's shots and of explosion debris.
 	public const int PlayerLayer = 10;
 	public const int PlayerShotLayer = 11;
+	public const int DebrisLayer = 12;
 
 	/// <summary>
 	/// Starts the game afresh: a clean engine and no tweens, PlayerPrefs kept in dataDirectory, every scene
@@ -33,10 +34,13 @@ public static class Host
 		Engine.SetLayerName(9, "Enemy");
 		Engine.SetLayerName(PlayerLayer, "Player");
 		Engine.SetLayerName(PlayerShotLayer, "PlayerShot");
-		// The project's collision settings: the vehicle's colliders and the player's shots meet neither each other nor themselves.
+		Engine.SetLayerName(DebrisLayer, "Debris");
+		// The project's collision settings: the vehicle's colliders and the player's shots meet neither each other nor themselves,
+		// and debris falls past the vehicle and its shield.
 		Engine.IgnoreLayerCollision(PlayerLayer, PlayerLayer);
 		Engine.IgnoreLayerCollision(PlayerLayer, PlayerShotLayer);
 		Engine.IgnoreLayerCollision(PlayerShotLayer, PlayerShotLayer);
+		Engine.IgnoreLayerCollision(PlayerLayer, DebrisLayer);
 		// The build order: boot scenes, menus, then each planet's menu followed by its nine levels.
 		Engine.RegisterScene("PreSplash", Menus.PreSplash);
 		Engine.RegisterScene("SplashScrene", Menus.SplashScrene);

@@ -150,7 +150,8 @@ static class Prefabs
 		return saucer;
 	}
 
-	// The beam ship: its "Particles" child is the beam, a trigger that kills the player.
+	// The beam ship: its "Particles" child is the beam, a trigger that kills the player. The ship hovers about
+	// 12 units over the ground, and the beam reaches from it down to the ground.
 	static GameObject Enemy7()
 	{
 		GameObject ship = Build.Node("Enemy7", null, typeof(Rigidbody), typeof(BoxCollider), typeof(MeshRenderer), typeof(Enemy7Control));
@@ -158,7 +159,10 @@ static class Prefabs
 		ship.GetComponent<Collider>().isTrigger = true;
 		ship.GetComponent<Enemy7Control>().groundMask = GroundMask;
 		GameObject beam = Build.Node("Particles", ship, typeof(ParticleSystem), typeof(BoxCollider));
-		beam.GetComponent<Collider>().isTrigger = true;
+		beam.transform.localPosition = new Vector3(0, -6, 0);
+		BoxCollider beamBox = beam.GetComponent<BoxCollider>();
+		beamBox.size = new Vector3(1, 12, 1);
+		beamBox.isTrigger = true;
 		beam.tag = "Destructive";
 		return ship;
 	}
@@ -198,7 +202,8 @@ static class Prefabs
 	}
 
 	// Root and ExplosionCollider are excluded and carry no Rigidbody; each piece (tagged Explosions) carries
-	// Collider + Rigidbody + Renderer, so the kept transforms are exactly the ones with a Rigidbody.
+	// Collider + Rigidbody + Renderer, so the kept transforms are exactly the ones with a Rigidbody. The pieces
+	// are on the Debris layer, which the vehicle and its shield do not meet.
 	static GameObject Explosion(string name)
 	{
 		GameObject explosion = Build.Node(name, null, typeof(ExplosionControl));
@@ -213,6 +218,7 @@ static class Prefabs
 			GameObject piece = Build.Node("Piece" + (index + 1), explosion, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody));
 			piece.transform.localPosition = PieceOffsets[index];
 			piece.tag = "Explosions";
+			piece.layer = Host.DebrisLayer;
 		}
 		return explosion;
 	}

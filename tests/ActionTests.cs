@@ -518,13 +518,63 @@ public class ActionTests
 		}
 	}
 
+	// A beaming Enemy7 destroys the vehicle standing under it (12), shield or not: the beam reaches the ground.
+	[Fact]
+	public void SaucerBeamDestroysTheShieldedVehicle()
+	{
+		using (Driver driver = Play())
+		{
+			driver.Run("tap ShieldPowerActivate");
+			float playerX = Get<Rigidbody>("Player").position.x;
+			for (int step = 0; step < 300 && Driver.Game.gameState != 4; step++)
+			{
+				driver.Run("wait 0.1");
+			}
+			Assert.Equal(4, Driver.Game.gameState);
+			Assert.Equal(1, Played(driver.Output, 12));
+			Assert.Contains("[analytics] MARS-4 Destroyed", driver.Output);
+			bool beamOver = false;
+			foreach (GameObject candidate in Engine.Objects)
+			{
+				Enemy7Control saucer = candidate.GetComponent<Enemy7Control>();
+				if (saucer != null && saucer.state == 4 && Mathf.Abs(candidate.transform.position.x - playerX) < 2)
+				{
+					beamOver = true;
+				}
+			}
+			Assert.True(beamOver, "a beam was on over the vehicle");
+		}
+	}
+
+	// The pieces of a saucer that explodes over the standing, shielded vehicle fall past the shield and the roof, so the
+	// next Shot2 still rises.
+	[Fact]
+	public void DebrisFallsPastTheVehicleAndItsShield()
+	{
+		using (Driver driver = Play())
+		{
+			driver.Run("tap ShieldPowerActivate");
+			Cache.SpawnEnemy7Explosion(GameObject.Find("Shot2Offset").transform.position + new Vector3(0, 10, 0));
+			driver.Run("wait 2", "tap PressFire", "wait 0.02", "tap ReleaseFire");
+			Rigidbody shot = Flying("Shot2(Clone)");
+			float highest = shot.position.y;
+			for (int frame = 0; frame < 30 && shot.collider.enabled; frame++)
+			{
+				driver.Run("wait 0.0167");
+				highest = Math.Max(highest, shot.position.y);
+			}
+			Assert.True(highest > 10, "Shot2 rises past the shield");
+		}
+	}
+
 	// Saucers come in pattern order (1, 2, 3, 7) with a pause after each pass and stop at each type's cap; a meteor
-	// every 3 s, which bursts on the ground (25).
+	// every 3 s, which bursts on the ground (25). God mode keeps the standing vehicle from the beams.
 	[Fact]
 	public void SpawnFollowsPatternOrderAndCaps()
 	{
 		using (Driver driver = Play())
 		{
+			Get<PlayerControl>("Player").godMode = true;
 			UFOSpawnControl zone = Get<UFOSpawnControl>("UFOSpawn");
 			List<int> order = new List<int>();
 			List<int> steps = new List<int>();
