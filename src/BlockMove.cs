@@ -51,7 +51,7 @@ public class BlockMove : MonoBehaviour {
 			// если перемещение и по горизонтали, и по вертикали
 			if (moveDistance != 0 && moveDistanceHor != 0) {
 				// Taken only when both distances are nonzero, so the three branches never overlap.
-				myRigidbody.DOMove (new Vector3 (moveDistanceHor, moveDistance, myTransform.position.z), moveTime)
+				myRigidbody.DOMove (new Vector3 (moveDistanceHor, moveDistance, 0), moveTime)
 					.SetRelative ()
 					.SetEase (Ease.InOutQuad)
 					.SetLoops (-1, LoopType.Yoyo)

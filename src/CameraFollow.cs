@@ -49,6 +49,7 @@ public class CameraFollow : MonoBehaviour {
 			if(tweenActivated) {
 				tweenActivated = false;
 				DOTween.Kill(transform);
+				DOTween.Kill("CameraFollow");
 				// Seeding SmoothDamp's velocity from the player's speed avoids a jolt when
 				// following resumes.
 				xVelocity = gameApp.playerRigidbody.velocity.x / 1.09f;
@@ -88,6 +89,7 @@ public class CameraFollow : MonoBehaviour {
 		if (cameraStatic == true) {		
 			if (tweenActivated == false){
 				DOTween.Kill(transform);
+				DOTween.Kill("CameraFollow");
 				// On the first static frame, the current offset from the player is captured and
 				// clamped to ±8. The tweens then move it toward the zone's offsets.
 				if(previousCameraTween == false) {

@@ -165,7 +165,7 @@ public class Enemy1Control : MonoBehaviour {
 				myTransform.position = new Vector3(-15.5f + cameraTransform.position.x - (yOffset*5), yPosition - yOffset*2 + zPosition * 0.2f, zPosition) + new Vector3(0, gameApp.playerTransform.position.y, yOffset*6);
 			}
 			else if (testPosition.x - cameraTransform.position.x > 15.5f) {
-				yOffset = Mathf.Abs(testPosition.x -cameraTransform.position.x-15.8f) *0.1f;				
+				yOffset = Mathf.Abs(testPosition.x -cameraTransform.position.x-15.5f) *0.1f;				
 				myTransform.position = new Vector3(15.5f + cameraTransform.position.x + (yOffset*5), yPosition - yOffset*2 + zPosition * 0.2f, zPosition) + new Vector3(0, gameApp.playerTransform.position.y, yOffset*6);
 			}
 			else {

@@ -27,11 +27,11 @@ public class Enemy2ShotControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// activeSelf is always true inside a collision callback here, so each contact explodes;
-	/// Recycle still pushes only once per Init.
+	/// Only a shot out of the pool (state 1) explodes, so a second contact in the same step does
+	/// nothing.
 	/// </summary>
 	void OnCollisionEnter(){
-		if(gameObject.activeSelf){
+		if(state==1){
 			cacheApp.SpawnShotExplosion(transform.position);
 			Recycle();
 		}

@@ -62,6 +62,7 @@ public class Enemy8Control : MonoBehaviour
 		else
 		{
 			state = 5;
+			BeamDisable();
 		}
 		
 		beamDelayTimer = beamDelay;

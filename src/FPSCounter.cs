@@ -23,7 +23,7 @@ public class FPSCounter : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		// Summing per-frame rates averages fps, not total frames over elapsed time; with timeScale
 		// 0 frames add 0.
-		accum += Time.timeScale / Time.deltaTime;
+		accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
 		++frames;
 
 		// Interval ended - update GUI text and start new interval

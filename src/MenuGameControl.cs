@@ -302,7 +302,9 @@ public class MenuGameControl : MonoBehaviour {
 	}
 
 	void AfterGameMenuContinuePressed () {
-		// Closing reverses the opening animation. Its step callback then unfreezes the game.
+		// Closing reverses the opening animation, with the idle pulse paused so that it does not
+		// fight it. Its step callback then unfreezes the game.
+		DG.Tweening.DOTween.Pause ("GameMenu");
 		gameMenuSequence.PlayBackwards();
 	}
 

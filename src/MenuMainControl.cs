@@ -213,7 +213,9 @@ public class MenuMainControl : MonoBehaviour {
 			SoundControl.Play (11);
 			
 			// Two yoyo loops grow to 1.3 and shrink back, 0.3 s in total. The Invoke below fires
-			// at the peak.
+			// at the peak. A pulse still running is completed first, so the new one starts from the
+			// button's own scale.
+			DOTween.Kill (ratingButtonTransform, true);
 			ratingButtonTransform.DOScale (new Vector3 (1.3f,1.3f,1.3f), 0.15f).SetEase (Ease.InOutQuad).SetLoops (2, LoopType.Yoyo);
 			
 			Invoke ("AfterRatingButtonPressed", 0.15f);

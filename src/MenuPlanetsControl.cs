@@ -67,10 +67,14 @@ public class MenuPlanetsControl : MonoBehaviour {
 	
 	public void ExitButtonPressed ()
 	{
-		SoundControl.Play (11);
-		exitButtonOuter.enabled = true;
-		exitButton.DOScale (new Vector3(1.5f,1.5f,1.5f), 0.125f).SetEase (Ease.InOutQuad);
-		// The 0.15 s delay leaves room for the 0.125 s exit button scale tween.
-		Invoke ("AfterLevelExit",0.15f);	
+		if(!exitStarted)
+		{
+			exitStarted = true;
+			SoundControl.Play (11);
+			exitButtonOuter.enabled = true;
+			exitButton.DOScale (new Vector3(1.5f,1.5f,1.5f), 0.125f).SetEase (Ease.InOutQuad);
+			// The 0.15 s delay leaves room for the 0.125 s exit button scale tween.
+			Invoke ("AfterLevelExit",0.15f);	
+		}
 	}
 }

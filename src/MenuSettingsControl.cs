@@ -3,8 +3,8 @@ using MadLevelManager;
 using DG.Tweening;
 
 /// <summary>
-/// Settings screen. Every press handler checks exitStarted. Once an exit or a confirmed reset
-/// starts, no other press takes effect until the next scene loads.
+/// Settings screen. Every press handler checks exitStarted. Once an exit, a cancelled or a
+/// confirmed reset starts, no other press takes effect until the next scene loads.
 /// </summary>
 public class MenuSettingsControl : MonoBehaviour {	// This script controls the settings menu.
 	private GameObject soundOn;
@@ -255,6 +255,7 @@ public class MenuSettingsControl : MonoBehaviour {	// This script controls the s
 
 	public void ResetCancelButtonPressed () {
 		if (!exitStarted) {
+			exitStarted = true;
 			SoundControl.Play (11);
 			resetCancelButton.DOScale (new Vector3 (1.5f, 1.5f, 1.0f), 0.125f).SetEase (Ease.InOutQuad);
 			Invoke ("AfterResetCancelButtonPressed", 0.125f);
@@ -285,6 +286,7 @@ public class MenuSettingsControl : MonoBehaviour {	// This script controls the s
 		// menu loads.
 		MadLevelProfile.Reset ();
 		MadLevelProfile.Save ();
+		DOTween.KillAll ();
 		MadLevel.LoadLevelByName ("MenuMain");
 	}
 }

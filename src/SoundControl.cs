@@ -138,10 +138,12 @@ public class SoundControl : MonoBehaviour
             // zero are ignored.
             if (beamSoundCount == 1)
             {
-                fadeActive = true;
-
+                // The fade runs, and holds the sound back, only when sound is on.
                 if (GameSettings.instance.soundSetting == 1)
+                {
+                    fadeActive = true;
                     instance.InvokeRepeating("VolumeFade", 0.001f, 0.005f);
+                }
 
                 beamActive = false;
             }

@@ -210,7 +210,7 @@ public class UFOSpawnControl : MonoBehaviour
         // following frames.
         if (gameApp.playerTransform.position.x < spawnTriggerLow && spawnTriggerIndex > 0)
             spawnTriggerIndex--;
-        else if (gameApp.playerTransform.position.x > spawnTriggerHigh && spawnTriggerIndex < spawnTriggerCount)
+        else if (gameApp.playerTransform.position.x > spawnTriggerHigh && spawnTriggerIndex < spawnTriggerCount - 1)
             spawnTriggerIndex++;
 
         spawnTriggerLow = triggerPoints[spawnTriggerIndex].transform.position.x;

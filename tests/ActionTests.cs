@@ -276,6 +276,13 @@ public class ActionTests
 			Vector3 platformStart = platform.position;
 			Place(driver, 302);
 			Assert.NotEqual(platformStart, platform.position);
+			// A block moving both ways at a depth moves in its own plane.
+			GameObject diagonal = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("BlockMove"));
+			diagonal.transform.position = new Vector3(340, 3, 4);
+			diagonal.GetComponent<BlockMove>().moveDistanceHor = 2;
+			driver.Run("wait 1");
+			Assert.NotEqual(340, diagonal.transform.position.x);
+			Assert.Equal(4, diagonal.transform.position.z, 3);
 		}
 	}
 
@@ -306,13 +313,15 @@ public class ActionTests
 	}
 
 	// In MARS-1, whose intro zooms the camera in, the camera leads the driving player; a CameraTrigger zone eases it
-	// to the zone's static offset, and the zone's end makes it follow again.
+	// to the zone's static offset, and the zone's end makes it follow again. A zone's end, or a second zone, entered
+	// while the last zone still eases takes over: the last zone's height and tilt do not win in the end.
 	[Fact]
 	public void CameraFollowsAndSwitchesInTriggerZones()
 	{
 		using (Driver driver = Play("MARS-1"))
 		{
 			Transform camera = GameObject.Find("CameraHolder").transform;
+			Transform tilt = GameObject.Find("CameraTilt").transform;
 			Transform player = GameObject.Find("Player").transform;
 			driver.Run("tap PressRight", "wait 2");
 			Assert.True(camera.position.x > player.position.x + 3, "the camera leads");
@@ -325,6 +334,17 @@ public class ActionTests
 			Assert.False(Get<CameraFollow>("CameraHolder").cameraStatic);
 			Assert.Equal(player.position.x - 8, camera.position.x, 1);
 			Assert.Equal(player.position.y + 5.5f, camera.position.y, 1);
+			CameraTrigger lowZone = ((GameObject)UnityEngine.Object.Instantiate(GameObject.Find("CameraTrigger"))).GetComponent<CameraTrigger>();
+			lowZone.yOffset = -2;
+			lowZone.xRotation = 30;
+			driver.Run("tap ReleaseLeft", "part WheelMiddleCollision CameraTrigger", "part WheelMiddleCollision CameraTriggerFollow");
+			driver.Run("touch WheelMiddleCollision CameraTrigger", "wait 0.2", "touch WheelMiddleCollision CameraTriggerFollow", "wait 3");
+			Assert.Equal(player.position.y + 5.5f, camera.position.y, 1);
+			Assert.Equal(12, tilt.localEulerAngles.x, 1);
+			driver.Run("part WheelMiddleCollision CameraTrigger", "part WheelMiddleCollision CameraTriggerFollow");
+			driver.Run("touch WheelMiddleCollision CameraTrigger(Clone)", "wait 0.2", "touch WheelMiddleCollision CameraTrigger", "wait 3");
+			Assert.Equal(player.position.y + 3, camera.position.y, 1);
+			Assert.Equal(15, tilt.localEulerAngles.x, 1);
 		}
 	}
 
@@ -609,6 +629,8 @@ public class ActionTests
 			// Both Enemy2 saucers explode (as a shot would do): the next passes refill Enemy2 only, as Enemy1 is at its cap.
 			driver.Run("tap Enemy2Explode", "wait 5");
 			Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { zone.enemy1Count, zone.enemy2Count, zone.enemy3Count, zone.enemy7Count });
+			// Past the last zone's upper bound the vehicle stays in the last zone, with no script error.
+			Place(driver, 10000);
 		}
 	}
 }

@@ -60,12 +60,17 @@ namespace DG.Tweening
 		}
 
 		/// <summary>
-		/// Kills the tweens found; the scripts never ask to complete them first (complete is always false).
+		/// Kills the tweens found; to complete them first sends each unfinished one that ends to its end
+		/// (for an even number of yoyo loops, its start), with its callbacks.
 		/// </summary>
-		static int Kill(List<Tween> found)
+		static int Kill(List<Tween> found, bool complete)
 		{
 			foreach (Tween tween in found)
 			{
+				if (complete && !tween.isComplete && tween.loops >= 0 && (tween.isStarted || tween.Start()))
+				{
+					tween.Goto(tween.Total, true);
+				}
 				tween.isKilled = true;
 			}
 			return found.Count;
@@ -73,12 +78,12 @@ namespace DG.Tweening
 
 		public static int Kill(object targetOrId, bool complete = false)
 		{
-			return Kill(Find(targetOrId, false));
+			return Kill(Find(targetOrId, false), complete);
 		}
 
 		public static int KillAll(bool complete = false)
 		{
-			return Kill(Find(null, true));
+			return Kill(Find(null, true), complete);
 		}
 
 		public static int Pause(object targetOrId)
