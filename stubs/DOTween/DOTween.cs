@@ -60,16 +60,15 @@ namespace DG.Tweening
 		}
 
 		/// <summary>
-		/// Kills the tweens found; to complete them first sends each unfinished one that ends to its end
-		/// (for an even number of yoyo loops, its start), with its callbacks.
+		/// Kills the tweens found, completing them first where asked.
 		/// </summary>
 		static int Kill(List<Tween> found, bool complete)
 		{
 			foreach (Tween tween in found)
 			{
-				if (complete && !tween.isComplete && tween.loops >= 0 && (tween.isStarted || tween.Start()))
+				if (complete)
 				{
-					tween.Goto(tween.Total, true);
+					tween.Complete();
 				}
 				tween.isKilled = true;
 			}

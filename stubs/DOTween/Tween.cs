@@ -191,5 +191,17 @@ namespace DG.Tweening
 			isPaused = paused;
 			delayElapsed = includeDelay ? 0f : delay;
 		}
+
+		/// <summary>
+		/// Jumps to the end (a tween looping forever has none), firing the callbacks on the way.
+		/// </summary>
+		internal void Complete()
+		{
+			if (loops < 0 || isComplete || (!isStarted && !Start()))
+			{
+				return;
+			}
+			Goto(Total, true);
+		}
 	}
 }
