@@ -109,7 +109,7 @@ public class DropShipControl : MonoBehaviour {
 	////////////////////////////////////////////////////////////////////////////	
 	
 	public void AfterDoorCloses() {		
-		gameApp.gameState = 3;
+		gameApp.gameState = GameState.STAGE;
 		// When the door closes, the landing shadow object is moved onto the Terrain layer.
 		landingShadow.layer = terrainMask;
 		SoundControl.Play(20);

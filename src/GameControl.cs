@@ -355,7 +355,7 @@ public class GameControl : MonoBehaviour
 		cameraFollowApp.xVelocity = 0;
 		cameraFollowApp.enabled = true;
 		// Entering state 3 starts the level timer, fuel drain and frame counting in Update.
-		gameState = 3;
+		gameState = GameState.STAGE;
 		Invoke("SongStart", 2.0f);
 	}
 
@@ -622,7 +622,7 @@ public class GameControl : MonoBehaviour
 
 	void Update()
 	{
-		if (gameState == 3)
+		if (gameState == GameState.STAGE)
 		{
 		levelTime += Time.deltaTime;
 		updateTime += Time.deltaTime;
@@ -637,7 +637,7 @@ public class GameControl : MonoBehaviour
 			}
 		}
 		
-		if (gameState == 3 || gameState == 4)
+		if (gameState == GameState.STAGE || gameState == 4)
 		{
 			// Below a quarter of the starting fuel (e.g. under 15 s of 60), the bar's red channel
 			// ramps from 0.3 to 1.0 over 0.7 s, then restarts.

@@ -254,7 +254,7 @@ public class MenuGameControl : MonoBehaviour {
 			AudioListener.pause = false;
 
 			// gameState 3 is set whenever play resumes from this menu.
-			gameApp.gameState = 3;
+			gameApp.gameState = GameState.STAGE;
 			gameMenu.SetActive (false);
 		} else {
 			gameMenuInputReady = true;

@@ -106,7 +106,7 @@ public class PlayerControl : MonoBehaviour
 	
 	void FixedUpdate() //Physics loop
 	{
-		if(gameApp.gameState == 3) {
+		if(gameApp.gameState == GameState.STAGE) {
 			// The shot cooldown counts only while the player has control, so it pauses in every
 			// other state.
 			shotTimer += Time.deltaTime;
@@ -268,7 +268,7 @@ public class PlayerControl : MonoBehaviour
 			SoundControl.Play(14);
 			// The song stops and sound 14 plays even outside state 3. Only the takeover waits for
 			// state 3, and setting 5 makes it run once.
-			if(gameApp.gameState == 3)
+			if(gameApp.gameState == GameState.STAGE)
 			{
 				SoundControl.Stop(13);
 				gameApp.gameState = 5;

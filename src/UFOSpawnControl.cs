@@ -102,7 +102,7 @@ public class UFOSpawnControl : MonoBehaviour
         // Nothing spawns in a zone with no enemies and no meteors, or outside game state 3.
         if (enemyMaxTotal > 0 || meteorMax != 0)
         {
-            if (gameApp.gameState == 3)
+            if (gameApp.gameState == GameState.STAGE)
             {
                 initialDelayTimer += Time.deltaTime;
 
