@@ -14,7 +14,7 @@ public class Grenade1Collision : MonoBehaviour
 		if (owner.gameObject.CompareTag("PlayerShot"))
 		{
 		// A player shot only plays a sound and does not destroy the grenade.
-		SoundControl.Play(10);
+		SoundControl.Play(SoundName.CLANG);
 		}
 	}
 }

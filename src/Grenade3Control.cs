@@ -41,7 +41,7 @@ public class Grenade3Control : MonoBehaviour
 		
 		if (owner.gameObject.CompareTag("PlayerShot"))
 		{
-		SoundControl.Play(10);
+		SoundControl.Play(SoundName.CLANG);
 		}
 	}
 

@@ -24,7 +24,7 @@ public class Grenade4Control : MonoBehaviour
 	{ 
 		if (owner.gameObject.CompareTag("PlayerShot"))
 		{
-		SoundControl.Play(10);
+		SoundControl.Play(SoundName.CLANG);
 		}
 	}
 }

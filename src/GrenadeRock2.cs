@@ -49,7 +49,7 @@ public class GrenadeRock2 : MonoBehaviour {
 				Recycle();
 			}
 			if(owner.gameObject.CompareTag ("PlayerShot")){
-				SoundControl.Play(10);
+				SoundControl.Play(SoundName.CLANG);
 			}
 		}
 	}

@@ -58,7 +58,7 @@ public class Turbo : MonoBehaviour {
         }
         // A shot only plays a hit sound and does not collect the pickup.
         if(owner.CompareTag("PlayerShot"))
-            SoundControl.Play(10);
+            SoundControl.Play(SoundName.CLANG);
     }
     //-----------------------------------------------------------------------
     void LateUpdate () {
