@@ -3,13 +3,13 @@ using UnityEngine;
 
 public class IconLight : MonoBehaviour{
 	
-	public GameObject thingy;
+	public GameObject backLight;
 
 	void Start(){
 		// A missing BackLight child makes this throw. LevelsInit switches it on when an icon is
 		// chosen.
-		thingy = (transform.Find ("BackLight")).gameObject;
-		thingy.SetActive(false);
+		backLight = (transform.Find ("BackLight")).gameObject;
+		backLight.SetActive(false);
 		}
 
 

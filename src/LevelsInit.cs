@@ -27,7 +27,7 @@ public class LevelsInit : MonoBehaviour {
 			
 			levelSelected.AnimScale(new Vector3(1,1,1), new Vector3(1.3f,1.3f,1.3f), 0.3f, MadiTween.EaseType.easeOutBack);
 			levelSelected.AnimColorTo(new Color(0.35f,0,0.612f), 0.3f, MadiTween.EaseType.easeOutBack);
-			levelSelected.GetComponent<IconLight>().thingy.SetActive (true);
+			levelSelected.GetComponent<IconLight>().backLight.SetActive (true);
 			icon = levelSelected;
 			// The 0.3 s delay matches the scale and colour animation on the icon.
 			Invoke("AfterIconActivate",0.3f);
