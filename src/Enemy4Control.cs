@@ -19,8 +19,7 @@ public class Enemy4Control : MonoBehaviour {
     private int i;
 
     void Awake () {
-        GameObject cacheAppHolder = GameObject.Find("CacheHolder");
-        cacheApp = cacheAppHolder.GetComponent<CacheControl>();
+        cacheApp = GameObject.Find("CacheHolder").GetComponent<CacheControl>();
         myRigidbody = GetComponent<Rigidbody>();
         firing = false;
         // Colliders and renderers are gathered from the parent, so every sibling part is hidden

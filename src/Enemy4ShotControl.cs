@@ -14,8 +14,7 @@ public class Enemy4ShotControl : MonoBehaviour {
     private Renderer myRenderer;
 
     void Awake () {
-        GameObject cacheAppHolder = GameObject.Find("CacheHolder");
-        cacheApp = cacheAppHolder.GetComponent<CacheControl>();
+        cacheApp = GameObject.Find("CacheHolder").GetComponent<CacheControl>();
         myRigidbody = GetComponent<Rigidbody>();
         myCollider = this.collider;
         myRenderer = this.renderer;

@@ -23,8 +23,7 @@ public class Enemy5Control : MonoBehaviour {
         myCollider = this.transform.parent.GetComponentsInChildren< Collider>();
         myRenderer = this.transform.parent.GetComponentsInChildren<Renderer>();
 
-        GameObject cacheAppHolder = GameObject.Find("CacheHolder");
-        cacheApp = cacheAppHolder.GetComponent<CacheControl>();
+        cacheApp = GameObject.Find("CacheHolder").GetComponent<CacheControl>();
 
     }
  

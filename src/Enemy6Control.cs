@@ -19,8 +19,7 @@ public class Enemy6Control : MonoBehaviour {
     private Renderer myRenderer;
 
     void Awake () {
-        GameObject cacheAppHolder = GameObject.Find("CacheHolder");
-        cacheApp = cacheAppHolder.GetComponent<CacheControl>();
+        cacheApp = GameObject.Find("CacheHolder").GetComponent<CacheControl>();
         myTransform = GetComponent<Transform>();
         myRigidbody = GetComponent<Rigidbody>();
         missileTarget = GameObject.Find("Shot2Offset").transform;

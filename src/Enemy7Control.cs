@@ -38,12 +38,9 @@ public class Enemy7Control : MonoBehaviour {
         myCollider = GetComponents<Collider>();
         beamCollider = this.transform.FindChild("Particles").GetComponent<Collider>();
         myRenderer = GetComponent<Renderer>();
-        GameObject cacheAppHolder = GameObject.Find("CacheHolder");
-        cacheApp = cacheAppHolder.GetComponent<CacheControl>();
-        GameObject ufoAppHolder = GameObject.Find("UFOSpawn");
-        ufoApp = ufoAppHolder.GetComponent<UFOSpawnControl>();
-        GameObject gameAppHolder = GameObject.Find("GameHolder");
-        gameApp = gameAppHolder.GetComponent<GameControl>();
+        cacheApp = GameObject.Find("CacheHolder").GetComponent<CacheControl>();
+        ufoApp = GameObject.Find("UFOSpawn").GetComponent<UFOSpawnControl>();
+        gameApp = GameObject.Find("GameHolder").GetComponent<GameControl>();
 
         speed = 10f;
         state = 0;

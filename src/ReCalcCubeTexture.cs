@@ -25,7 +25,7 @@ public class ReCalcCubeTexture : MonoBehaviour
 				// This primitive exists only to borrow its shared mesh and is destroyed right
 				// after.
 				GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
-				DestroyImmediate((MeshFilter)GetComponent(typeof(MeshFilter)));
+				DestroyImmediate(GetComponent(typeof(MeshFilter)));
 				gameObject.AddComponent<MeshFilter>();
 				GetComponent<MeshFilter>().sharedMesh = cube.GetComponent<MeshFilter>().sharedMesh;
 				DestroyImmediate(cube);
