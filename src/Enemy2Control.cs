@@ -125,12 +125,12 @@ public class Enemy2Control : MonoBehaviour {
 			// one full wave.
 			yPosition=10.0f+Mathf.Sin(timer*3.141f)*4.0f;
 			//Position Direction
-			if(xPosition>22.5f && direction==1) do{
+			if(xPosition>22.5f && direction==1){
 				direction=-1;
-			}while(false);
-			if(xPosition<-22.5f && direction==-1)do{
+			}
+			if(xPosition<-22.5f && direction==-1){
 				direction=1;
-			}while(false);
+			}
 			//Rotate
 			myTransform.Rotate(Vector3.up*Time.deltaTime*200.0f);	
 			//Incomming

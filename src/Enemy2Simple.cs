@@ -44,12 +44,12 @@ public class Enemy2Simple : MonoBehaviour {
 			xPosition+=Time.deltaTime*13.0f*direction;
 			yPosition=10.0f+Mathf.Sin(timer*3.141f)*4.0f;
 			//Position Direction
-			if(xPosition>15.0f && direction==1) do{
+			if(xPosition>15.0f && direction==1){
 				direction=-1;
-			}while(false);
-			if(xPosition<-15.0f && direction==-1)do{
+			}
+			if(xPosition<-15.0f && direction==-1){
 				direction=1;
-			}while(false);
+			}
 			//Incomming
 			testPosition=new Vector3(xPosition,yPosition,zPosition);
 			//Offset Position on Curve Area

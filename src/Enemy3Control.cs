@@ -116,7 +116,7 @@ public class Enemy3Control : MonoBehaviour {
 					myTransform.position=new Vector3(testPosition.x,testPosition.y+zPosition*0.2f,testPosition.z);
 				}
 				//Change Direction
-				if(xPosition>22.5f && xDirection==1) do{
+				if(xPosition>22.5f && xDirection==1){
 					xDirection=-1;
 					moveState=1;
 					// Fires only after arrival, once per edge turn.
@@ -124,15 +124,15 @@ public class Enemy3Control : MonoBehaviour {
 						FireShot();
 					}
 					yOffset=0.0f;
-				}while(false);
-				if(xPosition<-22.5f && xDirection==-1)do{
+				}
+				if(xPosition<-22.5f && xDirection==-1){
 					xDirection=1;
 					moveState=1;
 					if(enemyStatus==1){
 						FireShot();
 					}
 					yOffset=0.0f;
-				}while(false);
+				}
 			}
 			//Move Y
 			if(moveState==1){

@@ -49,16 +49,16 @@ public class Enemy3Simple : MonoBehaviour {
 				xPosition+=Time.deltaTime*17.0f*xDirection;
 				transform.localPosition=new Vector3(xPosition,yPosition,zPosition);
 				//Change Direction
-				if(xPosition>13.0f && xDirection==1) do{
+				if(xPosition>13.0f && xDirection==1){
 					xDirection=-1;
 					moveState=1;
 					yOffset=0.0f;
-				}while(false);
-				if(xPosition<-13.0f && xDirection==-1)do{
+				}
+				if(xPosition<-13.0f && xDirection==-1){
 					xDirection=1;
 					moveState=1;
 					yOffset=0.0f;
-				}while(false);
+				}
 			}
 			//Move Y
 			if(moveState==1){
