@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 
 
 public class MenuAboutControl : MonoBehaviour {
@@ -41,7 +42,7 @@ public class MenuAboutControl : MonoBehaviour {
 			SoundControl.Play (11);
 			
 			
-			DG.Tweening.ShortcutExtensions.DOScale (exitButton,new Vector3 (1.5f,1.5f,1.5f),0.125f).SetEase (DG.Tweening.Ease.InOutQuad);
+			exitButton.DOScale (new Vector3 (1.5f,1.5f,1.5f),0.125f).SetEase (Ease.InOutQuad);
 			// The exit runs at 0.15 s, just after the 0.125 s button scale finishes.
 			Invoke ("ExitAbout",0.15f);
 		}
@@ -54,7 +55,7 @@ public class MenuAboutControl : MonoBehaviour {
 			exitStarted = true;
 			SoundControl.Play (11);
 			exitButtonOuter.enabled = true;
-			DG.Tweening.ShortcutExtensions.DOScale (exitButton,new Vector3 (1.5f,1.5f,1.5f),0.125f).SetEase (DG.Tweening.Ease.InOutQuad);
+			exitButton.DOScale (new Vector3 (1.5f,1.5f,1.5f),0.125f).SetEase (Ease.InOutQuad);
 			Invoke ("ExitAbout",0.15f);
 		}
 	}
@@ -62,7 +63,7 @@ public class MenuAboutControl : MonoBehaviour {
 	void ExitAbout(){
 		// All running tweens are killed, endless loops included, so none of them outlive the scene
 		// change.
-		DG.Tweening.DOTween.KillAll();
+		DOTween.KillAll();
 		MadLevelManager.MadLevel.LoadLevelByName("MenuMain");
 	}
 }
