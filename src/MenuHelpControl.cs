@@ -102,9 +102,9 @@ public class MenuHelpControl : MonoBehaviour {
 				panel1.SetActive (false);
 				helpPage = 2;
 				// Target x is 40 - 30.88 = 9.12. The Vector4 converts implicitly to a Vector3,
-				// dropping w. helpPage is already 2 here because AfterPage1 reads it on completion
-				// to choose the panel.
-				cameraHolder.DOMove(new Vector4 (40f-30.88f, 0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPage1);	
+				// dropping w. helpPage is already 2 here because AfterPageMove reads it on
+				// completion to choose the panel.
+				cameraHolder.DOMove(new Vector4 (40f-30.88f, 0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPageMove);	
 			}
 			
 			else if(helpPage==2)
@@ -112,7 +112,7 @@ public class MenuHelpControl : MonoBehaviour {
 				panel2.SetActive (false);
 				// Target x is 84 - 30.75 = 53.25. helpPage is set after the call, which still
 				// happens before the 1.5 s move completes.
-				cameraHolder.DOMove(new Vector4 (84f-30.75f, 0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPage1);
+				cameraHolder.DOMove(new Vector4 (84f-30.75f, 0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPageMove);
 				helpPage = 3;
 			}
 			
@@ -120,14 +120,14 @@ public class MenuHelpControl : MonoBehaviour {
 			{
 				panel3.SetActive (false);
 				// Target x is 140 - 40.6 = 99.4.
-				cameraHolder.DOMove (new Vector4 (140f-40.6f,0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPage1);
+				cameraHolder.DOMove (new Vector4 (140f-40.6f,0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPageMove);
 				helpPage = 4;
 			}
 			
 			else if(helpPage == 4)
 			{
 				panel4.SetActive (false);
-				cameraHolder.DOMove (new Vector4 (157f,0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPage1);
+				cameraHolder.DOMove (new Vector4 (157f,0f,0f), 1.5f).SetEase (Ease.InOutQuad).OnComplete (AfterPageMove);
 				helpPage = 5;
 			}
 			
@@ -135,16 +135,16 @@ public class MenuHelpControl : MonoBehaviour {
 			{
 				// On the last page exitStarted stays true, so no further input is taken before the
 				// scene loads.
-				ExitAbout();
+				ExitHelp();
 			}
 		}
 	}
 	
 	/// <summary>
-	/// Runs after every page move, not only page 1. It restores the red back colour, re-enables
+	/// Runs after every page move. It restores the red back colour, re-enables
 	/// input and shows the panel for the page just reached.
 	/// </summary>
-	void AfterPage1()
+	void AfterPageMove()
 	{	
 		playBack.color = new Color(161f/255f,0f,0f);
 		
@@ -182,7 +182,7 @@ public class MenuHelpControl : MonoBehaviour {
 				SoundControl.Play (11);
 				exitButton.DOScale (new Vector3(1.5f,1.5f,1.5f), 0.125f).SetEase (Ease.InOutQuad);
 				// The 0.15 s delay lets the 0.125 s scale tween finish before the scene changes.
-				Invoke ("ExitAbout",0.15f);	
+				Invoke ("ExitHelp",0.15f);	
 			}
 		}
 	}
@@ -195,11 +195,11 @@ public class MenuHelpControl : MonoBehaviour {
 			SoundControl.Play (11);
 			exitButtonOuter.enabled = true;
 			exitButton.DOScale (new Vector3(1.5f,1.5f,1.5f), 0.125f).SetEase (Ease.InOutQuad);
-			Invoke ("ExitAbout",0.15f);	
+			Invoke ("ExitHelp",0.15f);	
 		}
 	}
 	
-	void ExitAbout ()
+	void ExitHelp ()
 	{
 		// Killing without completing stops looping tweens from running on objects destroyed with
 		// this scene.
