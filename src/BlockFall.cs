@@ -32,9 +32,9 @@ public class BlockFall : MonoBehaviour {
 	}
 
 	// Функция (ФИЗИЧЕСКАЯ) срабатывает при столкновении
-	void OnCollisionEnter(Collision owner) {
+	void OnCollisionEnter(Collision other) {
 
-		if (owner.gameObject.CompareTag("Wheel") || owner.gameObject.CompareTag("Player")){
+		if (other.gameObject.CompareTag("Wheel") || other.gameObject.CompareTag("Player")){
 
 			myRigidbody.DOPlay ();
 

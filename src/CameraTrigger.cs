@@ -14,10 +14,10 @@ public class CameraTrigger : MonoBehaviour {
 		cameraFollowApp = GameObject.Find ("CameraHolder").GetComponent<CameraFollow>();
 	}
 
-	void OnTriggerEnter(Collider owner){
+	void OnTriggerEnter(Collider other){
 		// Only the MiddleWheel-tagged collider switches modes. Clearing tweenActivated makes
 		// CameraFollow start tweens to this zone's offsets on the next frame.
-		if (owner.CompareTag ("MiddleWheel")) {
+		if (other.CompareTag ("MiddleWheel")) {
 			if(followPlayer == false) {
 				cameraFollowApp.cameraStatic = true;
 				cameraFollowApp.cameraXOffset = xOffset;

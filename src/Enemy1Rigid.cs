@@ -28,8 +28,8 @@ public class Enemy1Rigid : MonoBehaviour {
 	
 	////////////////////////////////////////////////////////////////////////////				
 
-	void OnTriggerEnter(Collider owner) {
-		if (owner.CompareTag("PlayerShot")) {
+	void OnTriggerEnter(Collider other) {
+		if (other.CompareTag("PlayerShot")) {
 			// Enemy1Explode ignores saucers that are already parked, so repeated trigger hits are
 			// harmless.
 			enemy1App.Enemy1Explode();

@@ -20,8 +20,8 @@ public class Enemy2Rigid : MonoBehaviour {
 	}
 
 	//Collider
-	void OnTriggerEnter(Collider owner){
-		if(owner.CompareTag("PlayerShot")){
+	void OnTriggerEnter(Collider other){
+		if(other.CompareTag("PlayerShot")){
 			enemy2App.Enemy2Explode();
 		}
 	}

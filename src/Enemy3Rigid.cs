@@ -18,8 +18,8 @@ public class Enemy3Rigid : MonoBehaviour {
 	}
 
 	//Collider
-	void OnTriggerEnter(Collider owner){
-		if(owner.CompareTag("PlayerShot")){
+	void OnTriggerEnter(Collider other){
+		if(other.CompareTag("PlayerShot")){
 			enemy3App.Enemy3Explode();
 		}
 	}

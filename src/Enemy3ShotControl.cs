@@ -42,9 +42,9 @@ public class Enemy3ShotControl : MonoBehaviour {
 	/// Player or Destructive hits explode at once; any other contact starts a 3 s delay while it
 	/// rolls.
 	/// </summary>
-	void OnCollisionEnter(Collision owner){
+	void OnCollisionEnter(Collision other){
 		if(state==1){
-			if(owner.transform.CompareTag("Player") || owner.transform.CompareTag("Destructive")){
+			if(other.transform.CompareTag("Player") || other.transform.CompareTag("Destructive")){
 				cacheApp.SpawnShotExplosion(transform.position);
 				Recycle();
 			}else{

@@ -53,13 +53,13 @@ public class Enemy4Control : MonoBehaviour {
         }
     }
 
-    void OnCollisionEnter (Collision owner)
+    void OnCollisionEnter (Collision other)
     {
             // Once destroyed, further hits are ignored so the explosion and sound happen only
             // once.
             if (enemyStatus != 1)
             {
-                if (owner.gameObject.CompareTag("PlayerShot") || owner.gameObject.CompareTag("Player") || owner.gameObject.CompareTag("Destructive"))
+                if (other.gameObject.CompareTag("PlayerShot") || other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Destructive"))
                 {
                     
                     enemyStatus = 1;
@@ -67,7 +67,7 @@ public class Enemy4Control : MonoBehaviour {
                     CancelInvoke();
 
                     // Touching the player gives no turret explosion or sound here.
-                    if (!owner.gameObject.CompareTag("Player"))
+                    if (!other.gameObject.CompareTag("Player"))
                     {
                         SoundControl.PlayRandomExplosion();
                         cacheApp.SpawnEnemy4Explosion(myRigidbody.position);

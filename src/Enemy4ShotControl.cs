@@ -48,11 +48,11 @@ public class Enemy4ShotControl : MonoBehaviour {
         }
     }
 
-    void OnCollisionEnter (Collision owner)
+    void OnCollisionEnter (Collision other)
     {
         // State 0 ignores collisions so a pooled shell parked off-map does nothing.
         if (state == 1 || state == 2) {
-            if (owner.gameObject.CompareTag("Player") || owner.transform.CompareTag("Destructive") || owner.gameObject.CompareTag("Shield"))
+            if (other.gameObject.CompareTag("Player") || other.transform.CompareTag("Destructive") || other.gameObject.CompareTag("Shield"))
             {
                 cacheApp.SpawnShotExplosion(transform.position);
                 Recycle();
@@ -60,7 +60,7 @@ public class Enemy4ShotControl : MonoBehaviour {
             
             // Only the first terrain contact starts the roll; later ground hits keep the current
             // velocity.
-            if (owner.gameObject.CompareTag("Terrain") && state == 1)
+            if (other.gameObject.CompareTag("Terrain") && state == 1)
             {
                 state = 2;
                 // Enemy4 shells roll left at 5 units per second.
@@ -68,7 +68,7 @@ public class Enemy4ShotControl : MonoBehaviour {
             }
             
             // Player shots only clang off; they do not destroy the shell.
-            if (owner.gameObject.CompareTag("PlayerShot"))  {
+            if (other.gameObject.CompareTag("PlayerShot"))  {
                 SoundControl.Play(SoundName.CLANG);
             }
         }

@@ -49,12 +49,12 @@ public class Enemy5Control : MonoBehaviour {
         }
     }
 
-    void OnCollisionEnter (Collision owner)
+    void OnCollisionEnter (Collision other)
     {
         // Destroyed turrets ignore further hits so the explosion plays once.
         if (enemyStatus != 1)
         {
-            if (owner.gameObject.CompareTag("PlayerShot") || owner.gameObject.CompareTag("Player") || owner.gameObject.CompareTag("Destructive"))
+            if (other.gameObject.CompareTag("PlayerShot") || other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Destructive"))
             {
                 
                 enemyStatus = 1;
@@ -62,7 +62,7 @@ public class Enemy5Control : MonoBehaviour {
                 CancelInvoke();
 
                 // A player collision destroys the turret without its explosion or sound.
-                if (!owner.gameObject.CompareTag("Player"))
+                if (!other.gameObject.CompareTag("Player"))
                 {
                     SoundControl.PlayRandomExplosion();
                     cacheApp.SpawnEnemy5Explosion(myRigidbody.position);

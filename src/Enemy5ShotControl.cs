@@ -45,18 +45,18 @@ public class Enemy5ShotControl : MonoBehaviour {
         }
     }
 
-    void OnCollisionEnter (Collision owner)
+    void OnCollisionEnter (Collision other)
     {
         // Pooled shells (state 0) ignore collisions.
         if (state == 1 || state == 2) {
-            if (owner.gameObject.CompareTag("Player") || owner.transform.CompareTag("Destructive") || owner.gameObject.CompareTag("Shield"))
+            if (other.gameObject.CompareTag("Player") || other.transform.CompareTag("Destructive") || other.gameObject.CompareTag("Shield"))
             {
                 cacheApp.SpawnShotExplosion(transform.position);
                 Recycle();
             }
 
             // Only the first terrain hit switches to rolling.
-            if (owner.gameObject.CompareTag("Terrain") && state == 1)
+            if (other.gameObject.CompareTag("Terrain") && state == 1)
             {
                 state = 2;
                 // Enemy5 shells roll right at 5 units per second.
@@ -64,7 +64,7 @@ public class Enemy5ShotControl : MonoBehaviour {
             }
             
             // Player shots only make a clang; the shell survives.
-            if (owner.gameObject.CompareTag("PlayerShot"))  {
+            if (other.gameObject.CompareTag("PlayerShot"))  {
                 SoundControl.Play(SoundName.CLANG);
             }
         }

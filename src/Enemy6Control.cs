@@ -48,15 +48,15 @@ public class Enemy6Control : MonoBehaviour {
         DOTween.Pause(this.transform);
     }
 
-    void OnTriggerEnter (Collider owner)   {
+    void OnTriggerEnter (Collider other)   {
         if (enemyStatus == 1 || enemyStatus == 2)
         {
             // Anything but explosions destroys the missile, so its own or other blasts do not
             // chain into it.
-            if (!owner.gameObject.CompareTag("Explosions"))
+            if (!other.gameObject.CompareTag("Explosions"))
             {
                 enemyStatus = 3;
-                if (!owner.gameObject.CompareTag("Player"))
+                if (!other.gameObject.CompareTag("Player"))
                 {
                     SoundControl.PlayRandomExplosion();
                     cacheApp.SpawnEnemy6Explosion(myTransform.position);

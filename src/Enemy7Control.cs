@@ -170,9 +170,9 @@ public class Enemy7Control : MonoBehaviour {
         }
     }
 
-    void OnTriggerEnter (Collider owner) {
+    void OnTriggerEnter (Collider other) {
         // Player shots only destroy it during the STAGE game state.
-        if (owner.CompareTag("PlayerShot") && gameApp.gameState == GameState.STAGE)
+        if (other.CompareTag("PlayerShot") && gameApp.gameState == GameState.STAGE)
         {
             Enemy7Explode();
         }

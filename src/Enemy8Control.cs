@@ -148,9 +148,9 @@ public class Enemy8Control : MonoBehaviour
 		beamCollider.enabled = true;
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
-		if(owner.gameObject.CompareTag("PlayerShot"))
+		if(other.gameObject.CompareTag("PlayerShot"))
 		{
 			SoundControl.PlayRandomExplosion();
 			cacheApp.SpawnEnemy8Explosion(myRigidbody.position);

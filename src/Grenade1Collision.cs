@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class Grenade1Collision : MonoBehaviour 
 {
-	void OnCollisionEnter(Collision owner) 
+	void OnCollisionEnter(Collision other) 
 	{ 
 		// The grenade hides itself on contact with the player or a wheel.
-		if (owner.gameObject.CompareTag("Player") || owner.gameObject.CompareTag("Wheel"))
+		if (other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Wheel"))
 		{
 			
 			gameObject.SetActive(false);
 		}	  
 		
-		if (owner.gameObject.CompareTag("PlayerShot"))
+		if (other.gameObject.CompareTag("PlayerShot"))
 		{
 		// A player shot only plays a sound and does not destroy the grenade.
 		SoundControl.Play(SoundName.CLANG);

@@ -29,17 +29,17 @@ public class Grenade3Control : MonoBehaviour
 		}
 	}
 		
-	void OnCollisionEnter(Collision owner) 
+	void OnCollisionEnter(Collision other) 
 	{ 
 		if (state == 1)
 		{
-			if (owner.gameObject.CompareTag("Player") || owner.gameObject.CompareTag("Destructive") || owner.gameObject.CompareTag("Wheel"))
+			if (other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Destructive") || other.gameObject.CompareTag("Wheel"))
 			{
 			Recycle();
 			}	   
 		}
 		
-		if (owner.gameObject.CompareTag("PlayerShot"))
+		if (other.gameObject.CompareTag("PlayerShot"))
 		{
 		SoundControl.Play(SoundName.CLANG);
 		}

@@ -20,9 +20,9 @@ public class Grenade4Control : MonoBehaviour
 		myRigidbody.DORotate(new Vector3(100, 0, 50), 2.0f, RotateMode.Fast).SetRelative().SetEase(Ease.Linear).SetLoops(-1, LoopType.Incremental);
 	}	
 
-	void OnCollisionEnter(Collision owner) 
+	void OnCollisionEnter(Collision other) 
 	{ 
-		if (owner.gameObject.CompareTag("PlayerShot"))
+		if (other.gameObject.CompareTag("PlayerShot"))
 		{
 		SoundControl.Play(SoundName.CLANG);
 		}

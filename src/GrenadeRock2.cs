@@ -42,13 +42,13 @@ public class GrenadeRock2 : MonoBehaviour {
 		}
 	}
 	
-	void OnCollisionEnter (Collision owner) {
+	void OnCollisionEnter (Collision other) {
 		if(state == 1){
-			if(owner.gameObject.CompareTag("Player") || owner.gameObject.CompareTag("Destructive") || owner.gameObject.CompareTag("Wheel")){
+			if(other.gameObject.CompareTag("Player") || other.gameObject.CompareTag("Destructive") || other.gameObject.CompareTag("Wheel")){
 				cacheApp.SpawnShotExplosion(transform.position);
 				Recycle();
 			}
-			if(owner.gameObject.CompareTag ("PlayerShot")){
+			if(other.gameObject.CompareTag ("PlayerShot")){
 				SoundControl.Play(SoundName.CLANG);
 			}
 		}

@@ -23,10 +23,10 @@ public class GrenadeRockControl : MonoBehaviour {
 		state = 1;
 	}
 
-	void OnCollisionEnter (Collision owner) {
+	void OnCollisionEnter (Collision other) {
 		// state works as a one-shot latch: only the first player shot explodes the rock, and later
 		// hits are ignored.
-		if (owner.gameObject.CompareTag ("PlayerShot") && state == 1)
+		if (other.gameObject.CompareTag ("PlayerShot") && state == 1)
 		{
 			state=0;	
 

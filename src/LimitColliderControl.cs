@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class LimitColliderControl : MonoBehaviour {
 
-	void OnTriggerEnter(Collider owner)
+	void OnTriggerEnter(Collider other)
 	{
 		// Objects entering this trigger are parked far away and hidden, unless they are tagged
 		// Exclude2.
-		if (!owner.CompareTag ("Exclude2"))
+		if (!other.CompareTag ("Exclude2"))
 		{	
-			owner.gameObject.rigidbody.isKinematic = true;
-			owner.gameObject.rigidbody.position = new Vector3 (-500,-500,-500);
-			owner.gameObject.collider.enabled = false;
-			owner.gameObject.renderer.enabled = false;
+			other.gameObject.rigidbody.isKinematic = true;
+			other.gameObject.rigidbody.position = new Vector3 (-500,-500,-500);
+			other.gameObject.collider.enabled = false;
+			other.gameObject.renderer.enabled = false;
 		}
 	}
 

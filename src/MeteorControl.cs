@@ -77,14 +77,14 @@ public class MeteorControl : MonoBehaviour {
 		}
 	}
 
-	void OnCollisionEnter (Collision owner) {
+	void OnCollisionEnter (Collision other) {
 		if (enemyStatus != 2) {
 			// Explosions and enemy shots pass without removing the meteor.
-			if (!owner.gameObject.CompareTag ("Explosions") && !owner.gameObject.CompareTag ("EnemyShot")) {
+			if (!other.gameObject.CompareTag ("Explosions") && !other.gameObject.CompareTag ("EnemyShot")) {
 				// Hitting the player or being off camera removes the meteor silently, with no
 				// explosion.
-				if (GetComponent <Renderer>().isVisible && !owner.gameObject.CompareTag ("Player")) {	// If meteor collided with something on camera but not the player.
-					if (owner.gameObject.CompareTag ("PlayerShot")) {	// If collided with a player shot.
+				if (GetComponent <Renderer>().isVisible && !other.gameObject.CompareTag ("Player")) {	// If meteor collided with something on camera but not the player.
+					if (other.gameObject.CompareTag ("PlayerShot")) {	// If collided with a player shot.
 						SoundControl.Play (2);	// Meteor clink sound.
 					}
 					else {

@@ -248,9 +248,9 @@ public class PlayerControl : MonoBehaviour
 		playerShield.SetActive(true);
 	}
 	
-	void OnTriggerEnter(Collider owner)
+	void OnTriggerEnter(Collider other)
 	{
-		if(owner.CompareTag("Teleport")) //Teleport ends the level
+		if(other.CompareTag("Teleport")) //Teleport ends the level
 		{
 			
 			SoundControl.StopSong();
@@ -262,7 +262,7 @@ public class PlayerControl : MonoBehaviour
 			gameApp.LevelComplete();
 		}
 		
-		if(owner.CompareTag("DropshipTrigger")) //Activates the dropship to fly towards the finish line before the player reaches it
+		if(other.CompareTag("DropshipTrigger")) //Activates the dropship to fly towards the finish line before the player reaches it
 		{
 			SoundControl.StopSong();
 			SoundControl.Play(14);
@@ -286,7 +286,7 @@ public class PlayerControl : MonoBehaviour
 			}
 		}
 		
-		if(owner.CompareTag("Destructive")) //Destroys the player if run into something bad.
+		if(other.CompareTag("Destructive")) //Destroys the player if run into something bad.
 		{
 			// State 4 means already destroyed, so destruction runs once.
 			if(!godMode && gameApp.gameState != 4) {
@@ -300,11 +300,11 @@ public class PlayerControl : MonoBehaviour
 		playerTeleport.SetActive(false);
 	}	
 	
-	void OnCollisionEnter(Collision owner) //Sometimes when the player is in some odd movement they will collide with destructive objects, so handle it with a collision statement
+	void OnCollisionEnter(Collision other) //Sometimes when the player is in some odd movement they will collide with destructive objects, so handle it with a collision statement
 	{
 		// Same guard as the trigger path, so a contact and a trigger in one step still destroy
 		// only once.
-		if(owner.transform.CompareTag("EnemyShot") || owner.transform.CompareTag("GroundEnemy") || owner.transform.CompareTag("Destructive")) {
+		if(other.transform.CompareTag("EnemyShot") || other.transform.CompareTag("GroundEnemy") || other.transform.CompareTag("Destructive")) {
 			if(!godMode && gameApp.gameState != 4) {
 				PlayerDestruction();
 			}

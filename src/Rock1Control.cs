@@ -22,9 +22,9 @@ public class Rock1Control : MonoBehaviour
 		state = 1;
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
-		if(owner.gameObject.CompareTag("PlayerShot") && state == 1) {
+		if(other.gameObject.CompareTag("PlayerShot") && state == 1) {
 			// Colliders go off first so nothing else hits it. The rock stays in the scene hidden
 			// and is not destroyed.
 			state = 0;

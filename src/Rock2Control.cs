@@ -22,9 +22,9 @@ public class Rock2Control : MonoBehaviour
 		state = 1;
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
-		if(owner.gameObject.CompareTag("PlayerShot") && state == 1) {
+		if(other.gameObject.CompareTag("PlayerShot") && state == 1) {
 			// Colliders and renderer are disabled rather than the object destroyed, so the rock
 			// remains hidden in place.
 			state = 0;

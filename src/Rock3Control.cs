@@ -23,9 +23,9 @@ public class Rock3Control : MonoBehaviour
 		state = 1;
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
-		if(owner.gameObject.CompareTag("PlayerShot") && state == 1) {
+		if(other.gameObject.CompareTag("PlayerShot") && state == 1) {
 			// Colliders and renderer are disabled rather than the object destroyed. The explosion
 			// comes from the cache at the rock's position.
 			state = 0;

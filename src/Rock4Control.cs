@@ -22,9 +22,9 @@ public class Rock4Control : MonoBehaviour
 		state = 1;
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
-		if(owner.gameObject.CompareTag("PlayerShot") && state == 1) {
+		if(other.gameObject.CompareTag("PlayerShot") && state == 1) {
 			// The object is kept and only its colliders and renderer are switched off, so it stays
 			// hidden where it was.
 			state = 0;

@@ -42,15 +42,15 @@ public class Shot1Control : MonoBehaviour
 		state = 1;
 	}
 	
-	void OnTriggerEnter(Collider owner)
+	void OnTriggerEnter(Collider other)
 	{
 		if(state == 1) { //If shot has not been used yet, these statements check for collisions and will recycle the shot.
 			// A teleport removes the shot without an explosion. Camera triggers are ignored, and
 			// anything else explodes it.
-			if(owner.CompareTag("Teleport")) {
+			if(other.CompareTag("Teleport")) {
 				Recycle();
 			}
-			else if(!owner.CompareTag("CameraTrigger")) {
+			else if(!other.CompareTag("CameraTrigger")) {
 				cacheApp.SpawnShotExplosion(transform.position);
 				Recycle();
 			}
@@ -58,7 +58,7 @@ public class Shot1Control : MonoBehaviour
 		}
 	}
 	
-	void OnCollisionEnter(Collision owner)
+	void OnCollisionEnter(Collision other)
 	{
 		if(state == 1) { //If shot has not been used yet, these statements check for collisions and will recycle the shot.
 			cacheApp.SpawnShotExplosion(transform.position);

@@ -86,10 +86,10 @@ public class Shot2Control : MonoBehaviour {
 	}
 	
 	
-	void OnTriggerEnter(Collider owner)
+	void OnTriggerEnter(Collider other)
 	{
 		// Camera triggers are ignored so passing one does not burst the shot.
-		if (state == 1 && !owner.CompareTag("CameraTrigger"))
+		if (state == 1 && !other.CompareTag("CameraTrigger"))
 		{
 			cacheApp.SpawnShotExplosion(transform.position);
 			

@@ -32,9 +32,9 @@ public class Turbo : MonoBehaviour {
 	}
 
     //-----------------------------------------------------------------------
-    void OnTriggerEnter(Collider owner)
+    void OnTriggerEnter(Collider other)
     {
-        if (owner.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {   
             if(CompareTag("TurboPower"))
                 playerApp.TurboPowerActivate();
@@ -57,7 +57,7 @@ public class Turbo : MonoBehaviour {
             DOTween.To(()=> destPos, x=> destPos = x, new Vector3(0, -4, 15.5f - (cameraTilt.position.z + 20)), 1).OnComplete(DisableObject).SetUpdate(UpdateType.Late);
         }
         // A shot only plays a hit sound and does not collect the pickup.
-        if(owner.CompareTag("PlayerShot"))
+        if(other.CompareTag("PlayerShot"))
             SoundControl.Play(SoundName.CLANG);
     }
     //-----------------------------------------------------------------------

@@ -13,13 +13,13 @@ public class WheelControl : MonoBehaviour {
     }
 
     //-----------------------------------------------------------------------
-    void OnCollisionEnter(Collision owner)
+    void OnCollisionEnter(Collision other)
     {
         // A wheel touching a GroundEnemy or Destructive object destroys the player, unless the
         // player is inactive or in god mode.
         if (player.activeSelf && !playerApp.godMode)
         {
-            if (owner.transform.CompareTag("GroundEnemy") || owner.transform.CompareTag("Destructive"))
+            if (other.transform.CompareTag("GroundEnemy") || other.transform.CompareTag("Destructive"))
             {
                 playerApp.PlayerDestruction();
             }

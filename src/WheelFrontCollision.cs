@@ -10,43 +10,43 @@ public class WheelFrontCollision : MonoBehaviour {
 	}
 
     //-----------------------------------------------------------------------
-    void OnTriggerStay(Collider owner)
+    void OnTriggerStay(Collider other)
     {
         // Any trigger except a camera trigger counts as ground while this wheel stays inside it.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.frontWheelTouchingGround = true;
         }
 
         // The middle and rear wheels share middleTouchingPlatform, so any of them on a platform
         // sets it and any of them leaving one clears it.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = true;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerEnter(Collider owner)
+    void OnTriggerEnter(Collider other)
     {
         // The platform most recently entered by any wheel becomes the connected platform.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
-            playerApp.connectedPlatform = owner.gameObject;
+            playerApp.connectedPlatform = other.gameObject;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerExit(Collider owner)
+    void OnTriggerExit(Collider other)
     {
         // Leaving one trigger clears the flag even if the wheel is still in another. The next
         // OnTriggerStay sets it again.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.frontWheelTouchingGround = false;
         }
 
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = false;
         }

@@ -12,22 +12,22 @@ public class WheelJumpCollision : MonoBehaviour {
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerStay(Collider owner)
+    void OnTriggerStay(Collider other)
     {
         // Camera triggers are ignored. Any other trigger this probe overlaps counts as ground for
         // jumping.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.jumpWheelTouchingGround = true;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerExit(Collider owner)
+    void OnTriggerExit(Collider other)
     {
         // Any exit clears the flag. If another trigger is still overlapped, OnTriggerStay sets it
         // again on the next physics step.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.jumpWheelTouchingGround = false;
         }

@@ -10,44 +10,44 @@ public class WheelMiddleCollision : MonoBehaviour {
 	}
 
     //-----------------------------------------------------------------------
-    void OnTriggerStay(Collider owner)
+    void OnTriggerStay(Collider other)
     {
         // Camera triggers never count as ground. Every other overlapped trigger sets the flag on
         // each physics step it stays inside.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.middleWheelTouchingGround = true;
         }
 
         // This flag is shared with the front and rear wheels, so whichever wheel last touched or
         // left a platform decides its value.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = true;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerEnter(Collider owner)
+    void OnTriggerEnter(Collider other)
     {
         // Whichever wheel entered a platform last sets the connected platform.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
-            playerApp.connectedPlatform = owner.gameObject;
+            playerApp.connectedPlatform = other.gameObject;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerExit(Collider owner)
+    void OnTriggerExit(Collider other)
     {
         // Any exit clears the flag, even with another trigger still overlapped. OnTriggerStay then
         // sets it again on the next step.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.middleWheelTouchingGround = false;
         }
 
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = false;
         }

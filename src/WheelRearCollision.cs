@@ -10,44 +10,44 @@ public class WheelRearCollision : MonoBehaviour {
 	}
 
     //-----------------------------------------------------------------------
-    void OnTriggerStay(Collider owner)
+    void OnTriggerStay(Collider other)
     {
         // Every trigger except a camera trigger counts as ground for the rear wheel while it
         // overlaps.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.rearWheelTouchingGround = true;
         }
 
         // The front and middle wheels write this same flag, so the latest touch or exit by any
         // wheel wins.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = true;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerEnter(Collider owner)
+    void OnTriggerEnter(Collider other)
     {
         // The platform most recently entered by any wheel becomes the connected platform.
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
-            playerApp.connectedPlatform = owner.gameObject;
+            playerApp.connectedPlatform = other.gameObject;
         }
     }
 
     //-----------------------------------------------------------------------
-    void OnTriggerExit(Collider owner)
+    void OnTriggerExit(Collider other)
     {
         // Any exit clears the flag. OnTriggerStay restores it on the next step if another trigger
         // is still overlapped.
-        if (!owner.CompareTag("CameraTrigger"))
+        if (!other.CompareTag("CameraTrigger"))
         {
             playerApp.rearWheelTouchingGround = false;
         }
 
-        if (owner.CompareTag("Platform"))
+        if (other.CompareTag("Platform"))
         {
             playerApp.middleTouchingPlatform = false;
         }
