@@ -58,11 +58,11 @@ public sealed class Driver : IDisposable
 	// Runs frames until GameControl's gameState is 3 (the player has control), at most 30 s.
 	public void WaitForControl()
 	{
-		for (int frame = 0; frame < 1800 && Game.gameState != 3; frame++)
+		for (int frame = 0; frame < 1800 && Game.gameState != GameState.STAGE; frame++)
 		{
 			Run("wait 0.0167");
 		}
-		Assert.Equal(3, Game.gameState);
+		Assert.Equal(GameState.STAGE, Game.gameState);
 	}
 
 	public static GameControl Game

@@ -117,7 +117,7 @@ public class LevelFlowTests
 			Assert.Equal(1 - game.frameTime / 4, Find<UIProgressBar>("FuelBarInside").value, 3);
 			string printed = driver.Run("wait 2.2");
 			Assert.NotEqual(0.75f, Find<UISprite>("FuelBar").color.r);
-			Assert.Equal(3, game.gameState);
+			Assert.Equal(GameState.STAGE, game.gameState);
 			printed += driver.Run("wait 2");
 			Assert.Equal(1, Count(printed, "[sound] Sounds#13"));
 			Assert.Equal(4, game.gameState);
@@ -142,7 +142,7 @@ public class LevelFlowTests
 			Assert.True(Driver.Game.levelRestartMenu.activeSelf);
 			printed = driver.Run("wait 0.5", "tap RestartMenuRestartTap", "wait 0.2");
 			Assert.Contains("[scene] MARS-1", printed);
-			Assert.Equal(3, Driver.Game.gameState);
+			Assert.Equal(GameState.STAGE, Driver.Game.gameState);
 			driver.Run("touch Player Collider", "wait 0.05");
 			Assert.Equal(4, Driver.Game.gameState);
 			Assert.Contains("[scene] MenuPlanets", driver.Run("wait 2.1", "tap RestartMenuExitTap", "wait 0.2"));
@@ -193,7 +193,7 @@ public class LevelFlowTests
 			Assert.Equal(frozen, Time.time);
 			driver.Run("tap GameMenuContinueTap", "wait 0.6");
 			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal(3, Driver.Game.gameState);
+			Assert.Equal(GameState.STAGE, Driver.Game.gameState);
 			Assert.False(Driver.Game.gameMenu.activeSelf);
 			driver.Run("tap PausePress");
 			Assert.Equal(0f, Time.timeScale);
@@ -215,7 +215,7 @@ public class LevelFlowTests
 			string printed = driver.Run("wait 1", "key Escape", "wait 0.5", "tap GameMenuRestartTap", "wait 0.2");
 			Assert.Contains("[scene] MARS-1", printed);
 			Assert.DoesNotContain("[sound] Sounds#4", printed);
-			Assert.Equal(3, Driver.Game.gameState);
+			Assert.Equal(GameState.STAGE, Driver.Game.gameState);
 			Assert.True(Find<UIProgressBar>("ProgressBarInside").value < 0.01f);
 			Assert.True(Find<UIProgressBar>("FuelBarInside").value > 0.99f);
 			driver.Run("key Escape", "wait 0.5", "tap GameMenuExitTap", "wait 0.2");
