@@ -18,7 +18,7 @@ public class DropShipControl : MonoBehaviour {
 	public static Vector3 originalPosition;
 	private static Rigidbody myRigidbody;
 	private static GameObject landingShadow;
-	private static int terrainMask;
+	private static int terrainLayer;
 	
 	////////////////////////////////////////////////////////////////////////////	
 	
@@ -39,7 +39,7 @@ public class DropShipControl : MonoBehaviour {
 		
 		landingShadow = GameObject.Find ("LandingShadow");
 		
-		terrainMask = LayerMask.NameToLayer ("Terrain");
+		terrainLayer = LayerMask.NameToLayer ("Terrain");
 	}
 	
 	////////////////////////////////////////////////////////////////////////////			
@@ -111,7 +111,7 @@ public class DropShipControl : MonoBehaviour {
 	public void AfterDoorCloses() {		
 		gameApp.gameState = GameState.STAGE;
 		// When the door closes, the landing shadow object is moved onto the Terrain layer.
-		landingShadow.layer = terrainMask;
+		landingShadow.layer = terrainLayer;
 		SoundControl.Play(20);
 	}
 	

@@ -65,7 +65,7 @@ public class GameControl : MonoBehaviour
 	
 	GameObject landingShadow;
 
-	int terrainMask;
+	int terrainLayer;
 	public bool levelRestart;
 	public int gameState;
 	
@@ -143,7 +143,7 @@ public class GameControl : MonoBehaviour
 		
 		// NameToLayer returns a layer index, not a bit mask, so this value can be assigned
 		// straight to GameObject.layer.
-		terrainMask = LayerMask.NameToLayer("Terrain");
+		terrainLayer = LayerMask.NameToLayer("Terrain");
 		
 		keyboardHelp = GameObject.Find("KeyboardHelp");
 		keyboardHelpTransform = GameObject.Find("KeyboardHelp").GetComponent<Transform>();
@@ -314,7 +314,7 @@ public class GameControl : MonoBehaviour
 			{
 			landingShadow = GameObject.Find("LandingShadow");
 			dropShipApp.StaticDropship();
-			landingShadow.layer = terrainMask;
+			landingShadow.layer = terrainLayer;
 			player.transform.position = startPosition.transform.position;
 			AfterIntro();
 			} 
