@@ -252,7 +252,7 @@ public class CacheControl : MonoBehaviour {
 		/// Scratch buffers overwritten on each CreateExplosionArray pass.
 		/// </summary>
 		Transform[] tmpPieces;
-		Rigidbody[] tmpPieces2;
+		Rigidbody[] tmpRigids;
 		GameObject tmpGameObject;
 
 		int z;
@@ -700,7 +700,7 @@ public class CacheControl : MonoBehaviour {
 				tmpPieces = explosions[i].GetComponentsInChildren<Transform>(true);
 				// Both lookups include inactive objects so they walk the hierarchy in the same
 				// order.
-				tmpPieces2 = explosions[i].GetComponentsInChildren<Rigidbody>(true);
+				tmpRigids = explosions[i].GetComponentsInChildren<Rigidbody>(true);
 				z = 0;
 				foreach (Transform t in tmpPieces) {
 					if (t.tag != "Exclude" && t.tag != "Exclude2") {
@@ -709,7 +709,7 @@ public class CacheControl : MonoBehaviour {
 						// list. This holds only when the kept transforms are exactly the ones
 						// carrying a Rigidbody, in the same hierarchy order. An excluded piece
 						// with a Rigidbody, or a kept one without, shifts every later pair.
-						explosionsRigids[i,z] = tmpPieces2[z];
+						explosionsRigids[i,z] = tmpRigids[z];
 						z++;
 					}
 				}

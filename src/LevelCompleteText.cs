@@ -7,13 +7,13 @@ public class LevelCompleteText : MonoBehaviour {
 
 	
 	UILabel levelCompleteText;
-	UILabel levelCompleteText2;
+	UILabel levelCompleteTextOutline;
 
 	void Awake(){
 		
 		//Cache components
 		levelCompleteText = GetComponent<UILabel>();
-		levelCompleteText2 = (transform.Find ("Outline")).GetComponent<UILabel>();
+		levelCompleteTextOutline = (transform.Find ("Outline")).GetComponent<UILabel>();
 		// The label's original colour is stored once, so repeated InitText calls can restore it.
 		completeColor = levelCompleteText.color;
 	}
@@ -26,7 +26,7 @@ public class LevelCompleteText : MonoBehaviour {
 	{
 
 		levelCompleteText.text = MadLevel.currentLevelName;
-		levelCompleteText2.text = MadLevel.currentLevelName;
+		levelCompleteTextOutline.text = MadLevel.currentLevelName;
 
 		levelCompleteText.color = completeColor;
 		// Alpha is zeroed after the colour is restored, because the colour assignment also sets

@@ -5,19 +5,19 @@ using MadLevelManager;
 public class LevelNameControl : MonoBehaviour {
 
 	UILabel levelNameText;
-	UILabel levelNameText2;
+	UILabel levelNameTextOutline;
 
 	void Awake(){
 		
 		//Cache components
 		levelNameText = GetComponent<UILabel>();
-		levelNameText2 = (transform.Find ("Outline")).GetComponent<UILabel>();
+		levelNameTextOutline = (transform.Find ("Outline")).GetComponent<UILabel>();
 	}
 
 	public void LevelNameActivate()
 	{
 		levelNameText.text = MadLevel.currentLevelName;
-		levelNameText2.text = MadLevel.currentLevelName;
+		levelNameTextOutline.text = MadLevel.currentLevelName;
 
 		// Holds here for 2 seconds, then rises 200 units while shrinking to zero over 2.5 seconds,
 		// then deactivates itself.
