@@ -141,8 +141,8 @@ public class MenuHelpControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs after every page move. It restores the red back colour, re-enables
-	/// input and shows the panel for the page just reached.
+	/// Runs after every page move. It restores the red back colour, re-enables input and shows the
+	/// panel for the page just reached.
 	/// </summary>
 	void AfterPageMove()
 	{	
